@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class BossMusic : MonoBehaviour {
+
+	Enemy mEnemy;
+	int _id	=	-1;
+
+	public BossMusic()
+	{
+	}
+
+
+	void Start(){
+			if(GetComponentInParent< MasterAudioID>()){
+				_id = GetComponentInParent< MasterAudioID>().ma_ID;
+			}
+	}
+
+	void OnEnable () {
+				// On first enable this runs before Start, so _id is still -1 here.
+				PixelSound.FireEvent("bossmusic", transform.position, _id );
+				mEnemy	=	GetComponent<Enemy> ();
+				mEnemy.OnEnemyDied		 +=	Died;
+	}
+	
+	void OnDisable(){
+		mEnemy	=	GetComponent<Enemy> ();
+		mEnemy.OnEnemyDied		 -=	Died;		
+	}
+	
+	void Died(Enemy mEnemy){
+		int k = 0;
+		foreach (Enemy e in Sector.currentEnemies) {
+			if(e.GetComponent<BossMusic>()){
+				k++;
+			}
+		}
+		Debug.Log("Boss died " + k);
+		// Normal music returns only once no listed enemy carries BossMusic.
+		if(k<=0){
+			PixelSound.FireEvent("ingamemusic", transform.position,_id );
+		}
+	}
+		
+}

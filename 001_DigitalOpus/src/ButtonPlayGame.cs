@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts the game on click or Submit and avoids repeated clicks right after the level loads
+/// </summary>
+public class ButtonPlayGame : MonoBehaviour 
+{
+	/// <summary>
+	/// Holding Submit while this button is hovered calls OnClick once per frame until Submit is
+	/// released.
+	/// </summary>
+	void Update()
+	{
+		//if HUD is hovered, click if it's getting Submit from the keyboard
+		if (UICamera.hoveredObject==this.gameObject)
+		{
+			if (Input.GetButton("Submit"))
+			{
+				OnClick();
+			}	
+		}
+	}
+	
+	protected virtual void OnClick ()
+	{
+		Debug.Log("clicked");
+		StartGame();
+		PixelSound.FireEvent("button_confirm", transform.position, -1);
+	}
+	
+	/// <summary>
+	/// Clicks in the first second after a level loads do not start the game, but OnClick still
+	/// plays the confirm sound.
+	/// </summary>
+	public void StartGame()
+	{
+		//Method added to avoid repetitive clicks
+		if (Time.timeSinceLevelLoad>1f)
+		{
+			Sector.instance.StartGame();
+		}
+	}
+}

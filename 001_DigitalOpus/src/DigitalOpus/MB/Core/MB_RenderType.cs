@@ -1,0 +1,11 @@
+namespace DigitalOpus.MB.Core
+{
+    /// <summary>
+    /// Stored as integers, so reordering changes saved settings.
+    /// </summary>
+    public enum MB_RenderType
+    {
+        meshRenderer,
+        skinnedMeshRenderer
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Spins the object about the y axis at speed degrees per second.
+/// </summary>
+public class LookAround : MonoBehaviour
+{
+	public float speed = 1f;
+
+	public bool isLocal = true;
+
+	public bool isRandom;
+
+	private float currentEuler;
+
+	private void Start()
+	{
+	}
+
+	private void OnEnable()
+	{
+		if (this.isRandom)
+		{
+			if (UnityEngine.Random.value > 0.5f)
+			{
+				// Scales speed by a random factor up to 2, with a random sign; since it
+				// multiplies, each new enable compounds the change.
+				this.speed *= UnityEngine.Random.value * 2f;
+			}
+			else
+			{
+				this.speed *= UnityEngine.Random.value * -2f;
+			}
+		}
+	}
+
+	private void LateUpdate()
+	{
+		if (this.isLocal)
+		{
+			base.transform.localEulerAngles += new Vector3(0f, Time.deltaTime * this.speed, 0f);
+		}
+		else
+		{
+			// In world mode the angle builds up in this field, so any x or z tilt is replaced.
+			this.currentEuler += Time.deltaTime * this.speed;
+			base.transform.rotation = Quaternion.Euler(0f, this.currentEuler, 0f);
+		}
+	}
+}

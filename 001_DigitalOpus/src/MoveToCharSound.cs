@@ -1,0 +1,78 @@
+using UnityEngine;
+using System.Collections;
+
+public class MoveToCharSound : MonoBehaviour {
+
+	MoveToChar mMoveToChar;
+	public string eventNameAtack = "zombieattacka", eventNameMove="zombiemove1";
+	MoveToChar.ZombieAnimState mAnimState;
+	public float repeatTime = 0.25f;
+    int _id;
+
+	// Use this for initialization
+	void Start () {
+
+		if(gameObject.GetComponentInParent<MasterAudioID>()){
+			_id = gameObject.GetComponentInParent<MasterAudioID>().ma_ID;
+		}
+
+		mMoveToChar = GetComponent<MoveToChar>();
+		if(mMoveToChar == null)
+		{
+			mMoveToChar = GetComponentInParent <MoveToChar>();
+		}
+
+	}
+	
+	void OnEnable(){
+		if(mMoveToChar == null)
+		{
+			mMoveToChar = GetComponent<MoveToChar>();
+			if(mMoveToChar == null)
+			{
+				mMoveToChar = GetComponentInParent<MoveToChar>();
+			}
+		}
+		
+		mMoveToChar.AnimationChanged += AnimationChanged;
+		// Plays the move sound on every enable, as a reused zombie does too.
+		AnimationChanged(MoveToChar.ZombieAnimState.Run);
+	}
+	
+	void OnDisable(){
+		if(mMoveToChar == null)
+		{
+			mMoveToChar = GetComponent<MoveToChar>();
+			if(mMoveToChar == null)
+			{
+				mMoveToChar = GetComponentInParent <MoveToChar>();
+			}
+		}
+		
+		mMoveToChar.AnimationChanged -= AnimationChanged;
+	}
+	
+	void AnimationChanged(MoveToChar.ZombieAnimState animState){
+		// Stored so the attack loop stops on the next state change.
+		mAnimState = animState;
+		if(animState == MoveToChar.ZombieAnimState.Run)
+		{
+            PixelSound.FireEvent(eventNameMove,transform.position, _id);
+		}
+		
+		if(animState == MoveToChar.ZombieAnimState.Attack){ 
+			// Each switch into attack starts a new loop.
+			StartCoroutine(AtackSound());
+		}
+	}
+
+	IEnumerator AtackSound(){
+		
+		// Repeats every repeatTime seconds while attacking.
+		while(transform != null && mAnimState == MoveToChar.ZombieAnimState.Attack){
+            PixelSound.FireEvent(eventNameAtack, transform.position, _id);
+			yield return new WaitForSeconds(repeatTime);
+		
+		}
+	}
+}
