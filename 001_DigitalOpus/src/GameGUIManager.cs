@@ -65,7 +65,7 @@ public class GameGUIManager : MonoBehaviour {
 		GameManager.instance.gameStateChanged+=OnGameStateChanged;
 		OnOrientationChange(DeviceOrientation.Unknown);
 		
-		if(GameManager.instance.gameState==GameManager.GameState.StartGame){
+		if(GameManager.instance.gameState==GameManager.GameState.Start){
 			startGame.SetActive(true);
 		}
 		if(GameManager.instance.gameState==GameManager.GameState.InGame){
@@ -135,7 +135,7 @@ public class GameGUIManager : MonoBehaviour {
 		endGame.SetActive(false);
 		endGame02.SetActive(false);
 		
-		if(mState==GameManager.GameState.StartGame){
+		if(mState==GameManager.GameState.Start){
 			startGame.SetActive(true);
 		}
 		if(mState==GameManager.GameState.InGame){

@@ -43,7 +43,7 @@ public class Sector : MonoBehaviour {
 		currentEnemies = new System.Collections.Generic.List<Enemy>();
 
 		// Se escoje entorno para la partida
-		if (enviro == GraphicEnviro.NONE)
+		if (enviro == GraphicEnviro.Random)
 		{
 			if (Random.value >= 0.5f)
 			{

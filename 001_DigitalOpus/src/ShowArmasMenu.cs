@@ -8,7 +8,7 @@ public class ShowArmasMenu : MonoBehaviour {
 	/// </summary>
 	protected virtual void OnClick(){
 
-		if(GameManager.instance.gameState == GameManager.GameState.Pause){
+		if(GameManager.instance.gameState == GameManager.GameState.InGame){
 			EndGameStatistics.instance.Buttons("ShowWeapons");
 		}
 		if(GameManager.instance.gameState == GameManager.GameState.EndGame){

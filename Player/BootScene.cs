@@ -1,0 +1,54 @@
+// The boot scene as the scene file holds it: the persistent Singleton object, InitSystems and the logo.
+using UnityEngine;
+
+namespace Player
+{
+	public static class BootScene
+	{
+		public static void Build()
+		{
+			GameObject singleton = Global("Singleton");
+			new GameObject("InitSystems").AddComponent<InitSystems>();
+
+			// The logo lives under the Singleton object, so its coroutine outlives the first load.
+			var logo = new GameObject("LogoTransition");
+			logo.transform.parent = singleton.transform;
+			var camera = Child(logo, "LogoCamera").AddComponent<Camera>();
+			camera.enabled = false;
+			var panel = Child(logo, "LogoPanel").AddComponent<UIPanel>();
+			panel.enabled = false;
+			LogoTransition transition = logo.AddComponent<LogoTransition>();
+			transition.mCam = camera;
+			transition.mPanel = panel;
+			transition.firstTime = true;
+			transition.zallania = Child(panel.gameObject, "zallania").AddComponent<UISprite>();
+			transition.melvifen = Child(panel.gameObject, "melvifen").AddComponent<UISprite>();
+			TweenAlpha pixel = transition.zallania.gameObject.AddComponent<TweenAlpha>();
+			pixel.from = 1f;
+			pixel.to = 0f;
+			TweenAlpha bulky = transition.melvifen.gameObject.AddComponent<TweenAlpha>();
+			bulky.from = 0f;
+			transition.pixelTween = pixel;
+			transition.bulkyTween = bulky;
+		}
+
+		/// <summary>The object holding progress, settings, translation and notifications.</summary>
+		public static GameObject Global(string name)
+		{
+			var global = new GameObject(name);
+			global.tag = "Singleton";
+			global.AddComponent<GameProgress>().myProgress.currentPJ = 1;
+			global.AddComponent<GlobalVariables>();
+			global.AddComponent<Translate>();
+			global.AddComponent<Notifications>();
+			return global;
+		}
+
+		static GameObject Child(GameObject parent, string name)
+		{
+			var child = new GameObject(name);
+			child.transform.parent = parent.transform;
+			return child;
+		}
+	}
+}

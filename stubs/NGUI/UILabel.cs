@@ -1,0 +1,9 @@
+// Stand-in for NGUI's UILabel (Tasharen): keeps its text (plus the widget's colour, alpha, enabled).
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+	string mText = "";
+
+	public string text { get { return mText; } set { mText = value ?? ""; } }
+}

@@ -1,0 +1,9 @@
+// Stand-in for NGUI's UISlider (Tasharen): keeps its 0..1 value.
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+	float mValue = 1f;
+
+	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+}
