@@ -53,7 +53,6 @@ namespace UnityEngine
 		public Material(Shader shader)
 		{
 			shaderValue = shader;
-			name = shader != null ? shader.name : string.Empty;
 			colors["_Color"] = Color.white;
 		}
 

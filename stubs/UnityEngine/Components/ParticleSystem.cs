@@ -65,7 +65,7 @@ namespace UnityEngine
 			aliveUntil = startTime + duration + lifetime;
 		}
 
-		// Emission stops; the particles out live out their life.
+		// Emission stops; the particles already out live out their life.
 		void StopOne()
 		{
 			if (!playing) return;

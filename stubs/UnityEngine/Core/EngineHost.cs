@@ -57,6 +57,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in GameObject.live.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			GameObject.live.Clear();
+			foreach (ScriptableObject so in ScriptableObject.created) so.destroyed = true;
+			ScriptableObject.created.Clear();
 			behaviours.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); pendingLoads.Clear(); coroutines.Clear(); prefabs.Clear(); Errors.Clear();
 			SceneManager.loaded.Clear();
 			SceneManager.active = null;

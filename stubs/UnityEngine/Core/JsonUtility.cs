@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.Json.Serialization.Metadata;
 
 namespace UnityEngine
 {
@@ -14,7 +15,7 @@ namespace UnityEngine
 
 		public static string ToJson(object obj, bool prettyPrint)
 		{
-			return obj == null ? string.Empty : Write(obj).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint });
+			return obj == null ? string.Empty : Write(obj).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint, TypeInfoResolver = new DefaultJsonTypeInfoResolver() });
 		}
 
 		public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
@@ -44,7 +45,7 @@ namespace UnityEngine
 		{
 			if (t.IsEnum) return JsonValue.Create(System.Convert.ToInt32(v));
 			if (v == null) return t == typeof(string) ? JsonValue.Create(string.Empty) : (typeof(IList).IsAssignableFrom(t) ? new JsonArray() : null);
-			if (v is string || t.IsPrimitive) return JsonValue.Create(v);
+			if (v is string || t.IsPrimitive) return JsonSerializer.SerializeToNode(v, t);
 			if (v is IList list)
 			{
 				var a = new JsonArray();

@@ -77,6 +77,10 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
+		internal static readonly List<ScriptableObject> created = new List<ScriptableObject>();
+
+		public ScriptableObject() { created.Add(this); }
+
 		public static T CreateInstance<T>() where T : ScriptableObject { return Activator.CreateInstance<T>(); }
 	}
 }
