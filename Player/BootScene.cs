@@ -8,6 +8,10 @@ namespace Player
 		public static void Build()
 		{
 			GameObject singleton = Global("Singleton");
+			// The sound player PixelSound looks for.
+			Child(singleton, "MasterAudio").AddComponent<DarkTonic.MasterAudio.MasterAudio>();
+			// While the logo plays (can_play 0), Sector.StartGame refuses to start a match when this object exists.
+			Child(singleton, "Services").tag = "Services";
 			new GameObject("InitSystems").AddComponent<InitSystems>();
 
 			// The logo lives under the Singleton object, so its coroutine outlives the first load.

@@ -18,6 +18,10 @@ public class EventDelegate
 	[SerializeField] string mMethodName;
 	Callback mCallback;
 
+	public EventDelegate()
+	{
+	}
+
 	public EventDelegate(Callback call)
 	{
 		mCallback = call;

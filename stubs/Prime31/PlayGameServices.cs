@@ -116,10 +116,13 @@ namespace Prime31 {
 			GPGManager.loadScoresSucceeded(scores);
 		}
 
-		// There are no pictures here: the path where the plug-in would save the image holds none.
+		// The plug-in saves the image to a file and reports its path; there are no pictures here, so the file is blank.
 		public static void loadProfileImageForUri(string uri) {
-			Console.WriteLine("[PlayGames] profile image '" + uri + "'");
-			GPGManager.profileImageLoadedAtPath(Path.Combine(Application.persistentDataPath, "profileImage.png"));
+			string path = Path.Combine(Application.persistentDataPath, "profileImage.png");
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllBytes(path, new byte[0]);
+			Console.WriteLine("[PlayGames] profile image '" + uri + "' saved to " + path);
+			GPGManager.profileImageLoadedAtPath(path);
 		}
 
 		public static void showLeaderboards() {

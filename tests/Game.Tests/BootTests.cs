@@ -63,12 +63,14 @@ namespace Game.Tests
 
 			EngineHost.Pause(false);
 			p = Harness.Progress.myProgress;
-			Assert.Equal(40, p.shotgun02);
+			// The saved time keeps whole seconds, so a second more may have gone.
+			Assert.InRange(p.shotgun02, 39, 40);
 			Assert.Equal(2, p.currentShotgun);
-			Assert.Equal(4940, p.charaters[3]);
-			Assert.Equal(440f, p.premioNotifTime);
+			Assert.Equal(p.shotgun02 + 4900, p.charaters[3]);
+			Assert.Equal(p.shotgun02 + 400, p.premioNotifTime);
+			string gift = "'premioNotif' in " + (p.shotgun02 + 400) + " s";
 			EngineHost.Run(1.1f);
-			Assert.Contains("'premioNotif' in 440 s", Harness.Output.ToString());
+			Assert.Contains(gift, Harness.Output.ToString());
 		}
 
 		static string JsonLastTime(string json)

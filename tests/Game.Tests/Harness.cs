@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -26,5 +27,22 @@ namespace Game.Tests
 		}
 
 		public static GameProgress Progress { get { return GameGlobal.Instance.gameProgress; } }
+
+		/// <summary>Boots a save with the tutorial done (and what the test sets), then runs until dynamic_scene and GUI are loaded
+		/// and the logo has ended, so the play button starts a match.</summary>
+		public static void BootMatch(Action<DTOGameProgress> setup = null)
+		{
+			Boot(NewSave());
+			Progress.myProgress.tutorialDone = 1;
+			if (setup != null) setup(Progress.myProgress);
+			for (int i = 0; i < 900 && (SceneManager.sceneCount < 2 || GameGlobal.Instance.global.can_play == 0); i++) EngineHost.Step();
+		}
+
+		/// <summary>The play button: the match goes InGame and the first crowd comes a second later.</summary>
+		public static void StartMatch()
+		{
+			EngineHost.Click("ButtonPlayGame");
+			EngineHost.Step();
+		}
 	}
 }

@@ -58,7 +58,7 @@ namespace Game.Tests
 		{
 			Harness.Boot(Harness.NewSave());
 			EngineHost.Run(0.5f);
-			Assert.Null(GameManager.instance);
+			Assert.True(GameManager.instance == null);
 			Harness.Progress.myProgress._totalCoins = 75;
 			Harness.Progress.SetData();
 			string saved = PlayerPrefs.GetString("progress");
