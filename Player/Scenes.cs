@@ -41,12 +41,14 @@ namespace Player
 			RegisterDeath();
 			RegisterShops();
 			RegisterBoards();
+			RegisterTutorial();
 		}
 
-		// Filled by the files of the bosses, the end screens, the shops and the leaderboards.
+		// Filled by the files of the bosses, the end screens, the shops, the leaderboards and the tutorial.
 		static partial void RegisterBosses();
 		static partial void RegisterDeath();
 		static partial void RegisterShops();
 		static partial void RegisterBoards();
+		static partial void RegisterTutorial();
 	}
 }
