@@ -13,6 +13,9 @@ namespace Player
 			// While the logo plays (can_play 0), Sector.StartGame refuses to start a match when this object exists.
 			Child(singleton, "Services").tag = "Services";
 			new GameObject("InitSystems").AddComponent<InitSystems>();
+			// The store and the Play Games sign-in keep themselves across loads, so they are made once, here.
+			ShopScreens.Store();
+			new GameObject("PlayGameServicesInit").AddComponent<PlayGameServicesInit>();
 
 			// The logo lives under the Singleton object, so its coroutine outlives the first load.
 			var logo = new GameObject("LogoTransition");

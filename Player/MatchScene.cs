@@ -16,6 +16,7 @@ namespace Player
 			Sector sector = Sector();
 			new GameObject("PoolEnemies").AddComponent<PoolEnemies>();
 			DynamicScene();
+			Walls();
 			var grid = new GameObject("ShowPathGrid");
 			grid.transform.position = new Vector3(-17.5f, 1f, -17.5f);
 			ShowPathGrid points = grid.AddComponent<ShowPathGrid>();
@@ -42,9 +43,11 @@ namespace Player
 			Crowd(go, "CrowdsA", global::Crowd.CrowdKind.A, Wave(2, ENEMIES.Enemi_MosquitoA, ENEMIES.Enemi_MosquitoA, ENEMIES.Enemy_zombieA));
 			Crowd(go, "CrowdsB", global::Crowd.CrowdKind.B, Wave(2, ENEMIES.Enemi_shoot, ENEMIES.Enemi_shoot));
 			Crowd(go, "CrowdsC", global::Crowd.CrowdKind.C, Wave(2, ENEMIES.Enemy_misil, ENEMIES.Enemi_shoot), Wave(1, ENEMIES.Enemi_MosquitoB));
-			Crowd(go, "MiniBosses", global::Crowd.CrowdKind.MiniBoss, Wave(1, ENEMIES.BossMini_01));
+			Bosses.Crowds(go, "MiniBosses", global::Crowd.CrowdKind.MiniBoss, ENEMIES.BossMini_01, ENEMIES.BossMini_02, ENEMIES.BossMini_03,
+				ENEMIES.BossMini_04a, ENEMIES.BossMini_04b, ENEMIES.BossMini_05a, ENEMIES.Enemy_MiniBoss01, ENEMIES.Enemi_Mosquito_Boss);
 			Crowd(go, "CrowdsP", global::Crowd.CrowdKind.P, Wave(2, ENEMIES.Enemi_shoot_granada, ENEMIES.Enemy_zombieAA, ENEMIES.Enemy_zombieAA));
-			Crowd(go, "Bosses", global::Crowd.CrowdKind.Boss, Wave(1, ENEMIES.Boss_01));
+			Bosses.Crowds(go, "Bosses", global::Crowd.CrowdKind.Boss, ENEMIES.Boss_01, ENEMIES.Boss_02, ENEMIES.Boss_03, ENEMIES.Boss_04, ENEMIES.Boss_05,
+				ENEMIES.Boss_06);
 			return sector;
 		}
 
@@ -83,6 +86,18 @@ namespace Player
 				Pattern("Walls", tiles, new[] { 4, 7, 8, 11, 16, 17 }, tower, hole, PatternKind.Random, PatternKind.Random, tower, tower),
 			};
 			scene.mSpecialPatters = new[] { Pattern("Ring", tiles, new[] { 0, 3, 12, 15 }, hole, hole, hole, hole) };
+		}
+
+		/// <summary>The arena's walls, on layer 0 just past the play area: a charge ends on them and a laser beam stops at them.</summary>
+		static void Walls()
+		{
+			var go = new GameObject("Walls");
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject wall = Prefabs.Child(go, "Wall");
+				wall.transform.position = new Vector3(i < 2 ? 0f : i * 42f - 105f, 2f, i < 2 ? i * 42f - 21f : 0f);
+				wall.AddComponent<BoxCollider>().size = i < 2 ? new Vector3(44f, 8f, 2f) : new Vector3(2f, 8f, 44f);
+			}
 		}
 
 		static Pattern Pattern(string name, Transform[] tiles, int[] pieces, params PatternKind[] kinds)

@@ -208,7 +208,8 @@ public class ArmasGUIManager : MonoBehaviour {
 		// Not owned: weapon 6 shows the store price, 2 and 3 offer a reward video, the rest show a
 		// coin price.
 		if(shotgunTime==0) {
-			
+			// Ends the countdown of the weapon shown before, so it cannot overwrite this label.
+			stopHHMMSS++;
 			buyButtonText.text=mArma.price+" ";
 			coinsSprite.SetActive(true);
 			

@@ -217,6 +217,10 @@ public class GameGUIManager : MonoBehaviour {
 		if(_randomShow==3 && GameGlobal.Instance.gameProgress.myProgress.totalCoins<500){
 			_randomShow=0;
 		}
+		// Option 1 is only shown while some character is locked.
+		if(_randomShow==1 && System.Array.IndexOf(GameGlobal.Instance.gameProgress.myProgress.charaters,0)<0){
+			_randomShow=0;
+		}
 		
 		
 		endGame02_opt[_randomShow].SetActive(true);
@@ -276,8 +280,8 @@ public class GameGUIManager : MonoBehaviour {
 	void RandomCharacter(){
 		bool _random=false;
 		randomChar=-1;
-		// Repeats until it finds a character with no remaining time; it never ends if every
-		// character is owned or rented.
+		// Repeats until it finds a character with no remaining time; ShowEndGame02 calls it only
+		// while one is locked.
 		while(!_random){
 			randomChar= Random.Range(0 , GameGlobal.Instance.gameProgress.totalCharacters);
 			randomChar=Mathf.Clamp(randomChar , 0 , GameGlobal.Instance.gameProgress.totalCharacters-1);

@@ -109,7 +109,7 @@ public class JoyButtonNGUIButton : MonoBehaviour
 			// The click fires on release, not on press, so holding the key does not repeat it.
 			if (Input.GetKeyUp(KeyCode.Escape))
 			{
-				base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Pressed, false);
+				base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Normal, false);
 				EventDelegate.Execute(base.GetComponent<UIButton>().onClick);
 			}
 		}
@@ -120,7 +120,7 @@ public class JoyButtonNGUIButton : MonoBehaviour
 		}
 		if (Input.GetKeyUp(this.mKey))
 		{
-			base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Pressed, false);
+			base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Normal, false);
 			EventDelegate.Execute(base.GetComponent<UIButton>().onClick);
 		}
 	}

@@ -13,7 +13,7 @@ public class Leaderboards : MonoBehaviour
 
 	private string ios_leaderboard_global = "YOUR_IOS_LEADERBOARD_ID";
 
-	private string andoid_leaderboard_global = "YOUR_ANDROID_LEADERBOARD_ID";
+	private string andoid_leaderboard_global = "YOUR_LEADERBOARD_ID_GLOBAL";
 
 	private void OnEnable()
 	{

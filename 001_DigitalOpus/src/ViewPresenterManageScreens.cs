@@ -33,6 +33,16 @@ public class ViewPresenterManageScreens : MonoBehaviour {
 		instance = this;
 	}
 
+	/// <summary>
+	/// Screens may be active in the scene so their managers wake with it (UpdatePJ and UpdateWeapons
+	/// reach the shops' instances once GUI loads); all but the current one are hidden here.
+	/// </summary>
+	void Start () {
+		for (int i = 0; i < screens.Length; i++)
+			if (i != currentScreen)
+				screens[i].SetActive(false);
+	}
+
 	public void ShowScreen (ScreenMainType screen, bool back = false) {
 		ShowScreen((int)screen, back);
 	}

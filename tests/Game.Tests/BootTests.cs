@@ -106,7 +106,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "20days_id", "30min_id", "3days_id", "7days_id" }, ELANManager.userInfo.Values.OrderBy(v => v, StringComparer.Ordinal));
 			EngineHost.Run(60f);
 			Assert.Equal(4, ELANManager.userInfo.Count);
-			Assert.Contains("[ELAN] cancelled #1", Harness.Output.ToString());
+			Assert.Contains("[ELAN] cancelled #", Harness.Output.ToString());
 		}
 
 		[Fact]

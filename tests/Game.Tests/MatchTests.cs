@@ -100,7 +100,8 @@ namespace Game.Tests
 					else back |= changed.Contains(tile) && tile.suelo.activeSelf;
 				}
 			}
-			EngineHost.Run(5f);
+			// The boss's slow motion stretches the new sector's 4 s wait.
+			EngineHost.Run(7f);
 			Assert.Equal(new[] { 0, 1, 3, 4, 5, 6, 0 }, crowds.Take(7));
 			Assert.InRange(zombiesLeftAtA, 0, 1);
 			Assert.Equal((true, true, true, true), (shot, towers, holes, back));

@@ -224,6 +224,8 @@ namespace UnityEngine
 			if (go != null)
 			{
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+				// As in Unity, every script of the object is disabled before any of them is destroyed.
+				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) Sleep(mb);
 				foreach (Component c in go.components.ToArray()) DestroyComponent(c);
 				go.destroyed = true;
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
@@ -259,6 +261,9 @@ namespace UnityEngine
 				&& (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !typeof(Delegate).IsAssignableFrom(f.FieldType);
 		}
 
+		// Unity keeps no array or list of a type it does not serialize: the field stays null.
+		static bool SerializedElement(Type e) { return e.IsPrimitive || e.IsEnum || e == typeof(string) || typeof(Object).IsAssignableFrom(e) || e.IsDefined(typeof(SerializableAttribute), false) || IsStubType(e); }
+
 		static bool IsStubType(Type t) { return t.Assembly == typeof(EngineHost).Assembly; }
 
 		static IEnumerable<FieldInfo> CopiedFields(Type type, bool all)
@@ -277,8 +282,8 @@ namespace UnityEngine
 				if (f.GetValue(target) != null) continue;
 				Type t = f.FieldType;
 				if (t == typeof(string)) f.SetValue(target, string.Empty);
-				else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
-				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(t));
+				else if (t.IsArray && t.GetArrayRank() == 1 && SerializedElement(t.GetElementType())) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && SerializedElement(t.GetGenericArguments()[0])) f.SetValue(target, Activator.CreateInstance(t));
 				else if (t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
 				{
 					object value = Activator.CreateInstance(t);
