@@ -195,7 +195,8 @@ namespace Player
 		}
 
 		/// <summary>A boss: it drops from the sky onto a marker with the boss drop sound and its music, carries its life bar,
-		/// pulls the camera to frame it with the hero, and its death (a boss's in slow motion) counts in the statistics.</summary>
+		/// pulls the camera to frame it with the hero, fades out on death and counts in the statistics; a big boss dies in slow
+		/// motion.</summary>
 		public static GameObject Boss(string name, float life, bool mini)
 		{
 			return Boss(Prefabs.Enemy(name, life), mini);
@@ -205,7 +206,9 @@ namespace Player
 		{
 			go.SetActive(false);
 			go.GetComponent<BoxCollider>().size = new Vector3(4f, 4f, 4f);
-			go.GetComponent<Enemy>().isBoss = true;
+			Enemy enemy = go.GetComponent<Enemy>();
+			enemy.isBoss = true;
+			enemy.alphaBlend = Shader.Find("Particles/Alpha Blended");
 			RepositionY drop = go.AddComponent<RepositionY>();
 			drop.mCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
 			drop.fallSound = "bossdrop";

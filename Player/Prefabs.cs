@@ -54,15 +54,6 @@ namespace Player
 			return go;
 		}
 
-		/// <summary>A boss stand-in for the mini boss and boss crowds: a big chaser with its life bar and music.</summary>
-		public static GameObject Boss(string name, float life, bool mini)
-		{
-			GameObject go = Zombie(name, life, 3f);
-			go.GetComponent<Enemy>().isBoss = true;
-			if (mini) go.AddComponent<MiniBossMusic>(); else go.AddComponent<BossMusic>();
-			return go;
-		}
-
 		public static GameObject BossLife()
 		{
 			var go = new GameObject("PBossLife");

@@ -27,8 +27,6 @@ namespace Player
 			EngineHost.RegisterPrefab("Enemi_MosquitoB", () => Prefabs.Mosquito("Enemi_MosquitoB", 4f, 8f));
 			EngineHost.RegisterPrefab("Enemi_MosquitoD", () => Prefabs.Shooter<Weapon_teledirigido>(Prefabs.Mosquito("Enemi_MosquitoD", 4f, 6f), 3f, 10f));
 			EngineHost.RegisterPrefab("Enemi_MosquitoF", () => Prefabs.Mosquito("Enemi_MosquitoF", 3f, 10f));
-			EngineHost.RegisterPrefab("BossMini_01", () => Prefabs.Boss("BossMini_01", 30f, true));
-			EngineHost.RegisterPrefab("Boss_01", () => Prefabs.Boss("Boss_01", 60f, false));
 			EngineHost.RegisterPrefab("PBossLife", Prefabs.BossLife);
 
 			EngineHost.RegisterPrefab("Coin", () => Prefabs.Loot<MonedaTrigger>("Coin"));
