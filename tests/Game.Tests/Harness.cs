@@ -20,6 +20,8 @@ namespace Game.Tests
 			Player.Scenes.Register();
 			EngineHost.Reset();
 			ELANManager.userInfo.Clear();
+			// A new process starts the joystick's shared axes at rest.
+			VirtualJoy.x = VirtualJoy.y = 0f;
 			EngineHost.SetPersistentDataPath(save);
 			Output = new StringWriter();
 			Console.SetOut(Output);

@@ -81,7 +81,7 @@ namespace Game.Tests
 			Harness.StartMatch();
 			EngineHost.Run(1.5f);
 			Assert.Contains("Crowd EASY\\n\\ndifficulty: 1", Player.Program.Screen());
-			for (int i = 0; i < 3600 && CharControlller.instance.damage == 0f; i++) EngineHost.Step();
+			for (int i = 0; i < 60 * 240 && CharControlller.instance.damage == 0f; i++) EngineHost.Step();
 			Assert.True(CharControlller.instance.damage > 0f);
 
 			// From here the hero is shielded, as after a pick-up, so that he lives through the whole sector.
