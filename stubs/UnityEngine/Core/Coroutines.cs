@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutines and yield instructions (WaitForSeconds, WaitForSecondsRealtime, WaitForEndOfFrame, WaitForFixedUpdate, WWW).
+// Stand-in for Unity's coroutines and yield instructions (WaitForSeconds, WaitForSecondsRealtime, WaitForFixedUpdate, WWW).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,8 +13,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
@@ -45,11 +43,10 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Wait { Frame, Seconds, EndOfFrame, FixedUpdate, Routine, Custom }
+		internal enum Wait { Frame, Seconds, FixedUpdate, Routine, Custom }
 
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator root;
-		internal string methodName;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal Wait wait;
 		internal float resumeAt;
@@ -110,7 +107,6 @@ namespace UnityEngine
 				if (y is CustomYieldInstruction) wait = Wait.Custom;
 				else if (y is IEnumerator nested) { stack.Push(nested); continue; }
 				else if (y is WaitForSeconds w) { wait = Wait.Seconds; resumeAt = Time.time + w.seconds; }
-				else if (y is WaitForEndOfFrame) { wait = Wait.EndOfFrame; notBeforeFrame = Time.frameCount; }
 				else if (y is WaitForFixedUpdate) wait = Wait.FixedUpdate;
 				else if (y is Coroutine c) wait = c.done ? Wait.Frame : Wait.Routine;
 				else wait = Wait.Frame;

@@ -13,14 +13,6 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 1f / 60f;
 
-		internal sealed class Invocation
-		{
-			internal readonly string method;
-			internal float time;
-			internal readonly float repeat;
-			internal Invocation(string method, float time, float repeat) { this.method = method; this.time = time; this.repeat = repeat; }
-		}
-
 		internal static int buildingAssets;
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<KeyValuePair<string, LoadSceneMode>> pendingLoads = new List<KeyValuePair<string, LoadSceneMode>>();
@@ -245,7 +237,6 @@ namespace UnityEngine
 			{
 				Sleep(mb);
 				mb.StopAllCoroutines();
-				mb.invokes.Clear();
 				if (mb.awoken) Send(mb, "OnDestroy");
 				behaviours.Remove(mb);
 				pendingAwake.Remove(mb);
@@ -407,12 +398,10 @@ namespace UnityEngine
 
 			Starts();
 			Each("Update");
-			RunInvokes();
 			ResumeCoroutines(Coroutine.Wait.Frame);
 			if (Tick != null) Tick(dt);
 			Starts();
 			Each("LateUpdate");
-			ResumeCoroutines(Coroutine.Wait.EndOfFrame);
 
 			foreach (KeyValuePair<Object, float> d in pendingDestroy.ToArray())
 				if (d.Value <= Time.time) { pendingDestroy.Remove(d); DestroyNow(d.Key); }
@@ -441,18 +430,6 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb && mb.started && mb.enabledValue && mb.gameObject.activeInHierarchy) Send(mb, message);
-		}
-
-		static void RunInvokes()
-		{
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				foreach (Invocation inv in mb.invokes.ToArray())
-				{
-					if (!mb || inv.time > Time.time || !mb.invokes.Contains(inv)) continue;
-					if (inv.repeat > 0f) inv.time += inv.repeat; else mb.invokes.Remove(inv);
-					MethodInfo m = FindMessage(mb.GetType(), inv.method);
-					if (m != null) Call(mb, m, null);
-				}
 		}
 
 		static void ResumeCoroutines(Coroutine.Wait phase)
@@ -548,8 +525,5 @@ namespace UnityEngine
 		}
 
 		public static void SetOrientation(DeviceOrientation orientation) { Input.deviceOrientation = orientation; }
-
-		/// <summary>Active root objects, for the Player's screen listing.</summary>
-		public static GameObject[] Roots() { return GameObject.live.Where(g => g && g.transform.parent == null).ToArray(); }
 	}
 }

@@ -79,8 +79,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && c); }
 
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && c); }
-
 		public T[] GetComponents<T>() { return components.Where(c => c is T && c).Cast<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -114,20 +112,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T[] GetComponentsInParent<T>()
-		{
-			var found = new List<T>();
-			for (Transform t = transform; t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents<T>());
-			return found.ToArray();
-		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
@@ -142,12 +126,6 @@ namespace UnityEngine
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (Transform t in GetComponentsInChildren<Transform>())
-				t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string name)
@@ -165,11 +143,7 @@ namespace UnityEngine
 			return live.FirstOrDefault(g => g && g.name == name && g.activeInHierarchy);
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
 		public static GameObject FindGameObjectWithTag(string tag) { return live.FirstOrDefault(g => g && g.tag == tag && g.activeInHierarchy); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return live.Where(g => g && g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

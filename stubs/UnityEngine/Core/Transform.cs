@@ -47,8 +47,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return children[index]; }
 
-		public int GetSiblingIndex() { return parentRef == null ? 0 : parentRef.children.IndexOf(this); }
-
 		public void SetParent(Transform p) { SetParent(p, true); }
 
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -87,27 +85,11 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScaleValue.x), Div(v.y, localScaleValue.y), Div(v.z, localScaleValue.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(translation) : translation; }
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			if (relativeTo == Space.Self) localRotationValue = localRotationValue * Quaternion.Euler(eulers);
 			else rotation = Quaternion.Euler(eulers) * rotation;
 		}
-
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-
-		public void Rotate(Vector3 axis, float angle) { localRotationValue = localRotationValue * Quaternion.AngleAxis(angle, axis); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
@@ -133,10 +115,6 @@ namespace UnityEngine
 		}
 
 		[System.Obsolete] public Transform FindChild(string name) { return Find(name); }
-
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentRef) if (t == p) return true; return false; }
-
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null, true); }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
