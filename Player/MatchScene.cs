@@ -8,11 +8,7 @@ namespace Player
 	{
 		public static void Build()
 		{
-			var manager = new GameObject("GameManager");
-			manager.AddComponent<MasterAudioID>();
-			manager.AddComponent<GameManager>();
-			new GameObject("EndGameStatistics").AddComponent<EndGameStatistics>();
-			new GameObject("StaticTools").AddComponent<StaticTools>();
+			Managers();
 			Sector sector = Sector();
 			new GameObject("PoolEnemies").AddComponent<PoolEnemies>();
 			DynamicScene();
@@ -32,6 +28,16 @@ namespace Player
 			Prefabs.Child(room, "ButtonPlayGame").AddComponent<ButtonPlayGame>();
 
 			MainCamera(Hero().transform.Find("CameraTarget"));
+		}
+
+		/// <summary>The match's managers, which the tutorial has too: the game state with its sound id, the statistics and the tools.</summary>
+		public static void Managers()
+		{
+			var manager = new GameObject("GameManager");
+			manager.AddComponent<MasterAudioID>();
+			manager.AddComponent<GameManager>();
+			new GameObject("EndGameStatistics").AddComponent<EndGameStatistics>();
+			new GameObject("StaticTools").AddComponent<StaticTools>();
 		}
 
 		/// <summary>The seven crowd groups, each with its crowds of waves; a wave ends once its quota of kills is reached.</summary>

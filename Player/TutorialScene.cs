@@ -24,11 +24,7 @@ namespace Player
 
 		public static void Build()
 		{
-			var manager = new GameObject("GameManager");
-			manager.AddComponent<MasterAudioID>();
-			manager.AddComponent<GameManager>();
-			new GameObject("EndGameStatistics").AddComponent<EndGameStatistics>();
-			new GameObject("StaticTools").AddComponent<StaticTools>();
+			MatchScene.Managers();
 			Sector();
 			new GameObject("PoolEnemies").AddComponent<PoolEnemies>();
 			// The floor stays flat: no tiles, and one empty pattern for the timer that picks one now and then.
