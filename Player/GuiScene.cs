@@ -22,6 +22,7 @@ namespace Player
 			gui.startGame = Prefabs.Child(main, "StartGame");
 			Label(gui.startGame, "HighScore", string.Empty).AddComponent<ShowHighScore>();
 			Label(gui.startGame, "TapToPlay", "tap_to_play").AddComponent<localizeUIText>();
+			Prefabs.Child(gui.startGame, "ButtonPlayGame").AddComponent<ButtonPlayGame>();
 
 			gui.inGame = Prefabs.Child(main, "InGame");
 			Hud(gui.inGame);

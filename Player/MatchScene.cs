@@ -1,5 +1,5 @@
-// The dynamic_scene as the scene file holds it: the match's managers, Sector with its crowds, the floor tiles, the room with
-// the play button, the hero and the main camera.
+// The dynamic_scene as the scene file holds it: the match's managers, Sector with its crowds, the floor tiles, the room,
+// the hero and the main camera.
 using UnityEngine;
 
 namespace Player
@@ -22,10 +22,8 @@ namespace Player
 			new GameObject("LoadEnvironment").AddComponent<LoadEnvironment>();
 			new GameObject("AutoLoadGUI").AddComponent<AutoLoadGUI>().GUI_name = "GUI";
 
-			// The room starts the match on a tap anywhere, or on its play button.
-			var room = new GameObject("ShowRoom");
-			room.AddComponent<ShowRoom>().sector = sector;
-			Prefabs.Child(room, "ButtonPlayGame").AddComponent<ButtonPlayGame>();
+			// The room starts the match on a tap anywhere; the play button is the GUI's.
+			new GameObject("ShowRoom").AddComponent<ShowRoom>().sector = sector;
 
 			MainCamera(Hero().transform.Find("CameraTarget"));
 		}
@@ -94,7 +92,7 @@ namespace Player
 			scene.mSpecialPatters = new[] { Pattern("Ring", tiles, new[] { 0, 3, 12, 15 }, hole, hole, hole, hole) };
 		}
 
-		/// <summary>The arena's walls, on layer 0 just past the play area: a charge ends on them and a laser beam stops at them.</summary>
+		/// <summary>The arena's walls, on layer 0 just past the play area: a charge ends on them, a laser beam stops at them and bodies stop against them.</summary>
 		static void Walls()
 		{
 			var go = new GameObject("Walls");
@@ -104,6 +102,15 @@ namespace Player
 				wall.transform.position = new Vector3(i < 2 ? 0f : i * 42f - 105f, 2f, i < 2 ? i * 42f - 21f : 0f);
 				wall.AddComponent<BoxCollider>().size = i < 2 ? new Vector3(44f, 8f, 2f) : new Vector3(2f, 8f, 44f);
 			}
+			Floor();
+		}
+
+		/// <summary>The ground under the tiles, on layer 0: its top is at the hero's feet, 2 below his middle.</summary>
+		public static void Floor()
+		{
+			var floor = new GameObject("Floor");
+			floor.transform.position = new Vector3(0f, -6f, 0f);
+			floor.AddComponent<BoxCollider>().size = new Vector3(44f, 10f, 44f);
 		}
 
 		static Pattern Pattern(string name, Transform[] tiles, int[] pieces, params PatternKind[] kinds)
@@ -241,11 +248,13 @@ namespace Player
 		/// <summary>The joystick pad, in pixels under its own orthographic camera; it faces away so the pad's x reads mirrored, as the script expects.</summary>
 		static void Joystick()
 		{
+			// Away from the arena, so the pad's collider is never in the hero's way.
 			var root = new GameObject("VirtualJoyRoot");
+			root.transform.position = new Vector3(0f, 0f, -1000f);
 			var cam = Prefabs.Child(root, "JoyCamera").AddComponent<Camera>();
 			cam.orthographic = true;
 			cam.orthographicSize = Screen.height / 2f;
-			cam.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10f);
+			cam.transform.localPosition = new Vector3(Screen.width / 2f, Screen.height / 2f, -10f);
 			GameObject pad = Prefabs.Child(root, "VirtualJoy");
 			pad.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 			pad.AddComponent<BoxCollider>();

@@ -11,7 +11,8 @@ namespace Player
 			var go = new GameObject(name);
 			go.layer = 9;
 			go.AddComponent<BoxCollider>().size = new Vector3(2f, 4f, 2f);
-			go.AddComponent<Rigidbody>().useGravity = false;
+			// Gravity brings it back to the floor when a blast lifts it.
+			go.AddComponent<Rigidbody>();
 			go.AddComponent<MeshRenderer>();
 			go.AddComponent<MasterAudioID>();
 			go.AddComponent<Enemy>().life = life;

@@ -151,7 +151,9 @@ namespace Player
 
 		static void Weapon(GameObject grid, int number, int price, string description)
 		{
-			ArmaSelect arma = Item(grid, "Arma" + number).AddComponent<ArmaSelect>();
+			GameObject item = Item(grid, "Arma" + number);
+			ArmaSelect arma = item.AddComponent<ArmaSelect>();
+			item.AddComponent<ArmaSelectedCenterOnEnabled>();
 			arma.numShotgun = number;
 			arma.shotgunName = "shotgun0" + number;
 			arma.description = description;

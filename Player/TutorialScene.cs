@@ -29,6 +29,7 @@ namespace Player
 			new GameObject("PoolEnemies").AddComponent<PoolEnemies>();
 			// The floor stays flat: no tiles, and one empty pattern for the timer that picks one now and then.
 			new GameObject("DynamicScene").AddComponent<DynamicScene>().mPatters = new[] { new Pattern() };
+			MatchScene.Floor();
 			new GameObject("StartTutorial").AddComponent<StartTutorial>();
 
 			// The tutorial's hero cannot be hurt, and runs fast enough for the hints that ask for a speed over 22.4.

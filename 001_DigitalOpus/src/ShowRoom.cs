@@ -14,8 +14,8 @@ public class ShowRoom : MonoBehaviour {
 	void Update () {
 		if (Input.GetMouseButtonUp(0) || Input.anyKeyDown)
 		{
-			// Ignores input during the first second after the level loads.
-			if (Time.timeSinceLevelLoad > 1)
+			// Ignores input during the first second after the level loads, and once the match has started.
+			if (Time.timeSinceLevelLoad > 1 && GameManager.instance.gameState == GameManager.GameState.Start)
 			{
 				// Empieza el juego
 				sector.StartGame();

@@ -60,7 +60,7 @@ namespace Game.Tests
 			Assert.True(boss.transform.Find("HighLight(Clone)").gameObject.activeSelf);
 			Assert.Equal((1, 1), (Count("[MasterAudio] event bossdrop"), Count("[MasterAudio] event bossmusic")));
 			EngineHost.Run(2f);
-			Assert.Equal(1.5f, boss.transform.position.y);
+			Assert.InRange(boss.transform.position.y, 1f, 1.5f);
 
 			// Interval guns all round, then the curtain with a gap of seven silent guns, then a call for mosquitoes.
 			EngineHost.Run(3f);

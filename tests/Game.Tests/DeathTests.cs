@@ -53,14 +53,15 @@ namespace Game.Tests
 			Harness.BootMatch(p => p._totalCoins = 25);
 			Harness.StartMatch();
 			Enemy enemy = MatchTests.FirstActiveEnemy();
-			enemy.transform.position = CharControlller.instance.transform.position + new Vector3(5f, 0f, 0f);
 			Die();
+			// It stands on the hero, so the blast throws it up over the shots.
+			enemy.transform.position = CharControlller.instance.transform.position + new Vector3(0f, 0.5f, 0f);
 			Assert.Equal(Color.white, Gui.coinsCointuedButton.GetComponent<UISprite>().color);
 			EngineHost.Click("ContinueCoins");
 			EngineHost.Run(0.85f);
 			Assert.True(enemy.reLifeExplossion);
-			Assert.True(enemy.GetComponent<Rigidbody>().velocity.x > 0f);
 			EngineHost.Run(0.5f);
+			Assert.True(enemy.transform.position.y > 4f);
 			Assert.Equal(GameManager.GameState.InGame, GameManager.instance.gameState);
 			Assert.Contains("InGame/Landscape/Coins: 15", Screen());
 			Assert.Equal(15, Saved()._totalCoins);
@@ -69,6 +70,14 @@ namespace Game.Tests
 			EngineHost.Run(5f);
 			CharControlller.instance.Damage(1f);
 			Assert.Equal(1f, CharControlller.instance.damage);
+
+			// It falls back to the floor, comes back to the hero and is shot, and the next wave comes.
+			CharControlller.instance.isTuto = true;
+			int crowds = 0;
+			Sector.instance.NewCrowd += c => crowds++;
+			for (int i = 0; i < 60 * 30 && (crowds == 0 || Sector.currentEnemies.Contains(enemy)); i++) EngineHost.Step();
+			Assert.DoesNotContain(enemy, Sector.currentEnemies);
+			Assert.Equal(1, crowds);
 		}
 
 		[Fact]
@@ -91,6 +100,11 @@ namespace Game.Tests
 			EngineHost.Run(1.5f);
 			Assert.Equal(GameManager.GameState.InGame, GameManager.instance.gameState);
 			Assert.Contains("[Analytics] Video {total=1", Harness.Output.ToString());
+			// A held axis takes the revived hero up to the arena's wall (its inner face at x 20), and no further.
+			EngineHost.SetAxis("Horizontal", 1f);
+			EngineHost.Run(12f);
+			EngineHost.SetAxis("Horizontal", 0f);
+			Assert.InRange(CharControlller.instance.transform.position.x, 19f, 20f);
 		}
 
 		[Fact]

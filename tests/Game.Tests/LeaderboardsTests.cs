@@ -85,6 +85,7 @@ namespace Game.Tests
 			Assert.Equal(1, P.numWinAChar);
 			Assert.Contains("[PlayGames] unlock ACHIEVEMENT_ID_WIN_CHARACTER", Out);
 
+			EngineHost.Click("PJBack");
 			Harness.StartMatch();
 			MatchTests.FirstActiveEnemy().Damage(1000f);
 			EngineHost.Run(0.1f);

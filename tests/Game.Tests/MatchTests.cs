@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -24,7 +25,13 @@ namespace Game.Tests
 		[Fact]
 		public void ThePlayButtonStartsTheMatchWithItsMusicAndHud()
 		{
-			Harness.BootMatch();
+			// A key while the logo plays starts nothing, and leaves the play button there.
+			Harness.BootMatch(p =>
+			{
+				while (SceneManager.sceneCount < 2 || Time.timeSinceLevelLoad < 1.5f) EngineHost.Step();
+				Assert.Equal(0, GameGlobal.Instance.global.can_play);
+				EngineHost.Key("Space");
+			});
 			Assert.Equal(GameManager.GameState.Start, GameManager.instance.gameState);
 			Assert.Contains("[MasterAudio] event ingamemusic", Harness.Output.ToString());
 			Assert.Contains("StartGame/TapToPlay: Tap to play", Player.Program.Screen());
@@ -79,6 +86,9 @@ namespace Game.Tests
 				if (c == 1) zombiesLeftAtA = Sector.currentEnemies.Count(e => e.name == "Enemy_zombie(Clone)");
 			};
 			Harness.StartMatch();
+			// Once it has started, neither a key nor the play button starts it again.
+			EngineHost.Key("Space");
+			Assert.False(EngineHost.Click("ButtonPlayGame"));
 			EngineHost.Run(1.5f);
 			Assert.Contains("Crowd EASY\\n\\ndifficulty: 1", Player.Program.Screen());
 			for (int i = 0; i < 60 * 240 && CharControlller.instance.damage == 0f; i++) EngineHost.Step();

@@ -119,7 +119,9 @@ namespace Game.Tests
 		public void WeaponsAreBoughtWithCoinsForTwoHoursAndSelectingOneChangesTheHerosGun()
 		{
 			Harness.BootMatch(p => p._totalCoins = 300);
-			Tap("ShowWeapons");
+			Tap("ShowWeapons", 0f);
+			Assert.Contains("WeaponShop/Title: Blaster", Screen);
+			Assert.Contains("ArmaBuy/Label: 50", Screen);
 			Tap("Arma2");
 			Assert.Contains("WeaponShop/Title: Heavy Gun", Screen);
 			Assert.Contains("ArmaBuy/Label: 250", Screen);

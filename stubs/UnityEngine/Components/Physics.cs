@@ -91,12 +91,15 @@ namespace UnityEngine
 			return ((long)x << 32) ^ (uint)y;
 		}
 
-		// Called by EngineHost every fixed step after the scripts' FixedUpdate: moves the rigidbodies, then finds the
-		// overlapping pairs and sends OnTriggerEnter/Stay/Exit(Collider) or OnCollisionEnter/Stay/Exit(Collision) to both sides.
+		// Called by EngineHost every fixed step after the scripts' FixedUpdate: moves the rigidbodies, which walls and floor stop,
+		// then finds the overlapping pairs and sends OnTriggerEnter/Stay/Exit(Collider) or OnCollisionEnter/Stay/Exit(Collision) to both sides.
 		internal static void Step(float dt)
 		{
+			var solids = new List<Collider>();
+			foreach (Collider c in Object.FindObjectsOfType<Collider>())
+				if (c.enabled && !c.isTrigger && c.attachedRigidbody == null) solids.Add(c);
 			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
-				if (body) body.Integrate(dt);
+				if (body) body.Integrate(dt, solids);
 
 			var colliders = new List<Collider>();
 			foreach (Collider c in Object.FindObjectsOfType<Collider>())
@@ -107,9 +110,11 @@ namespace UnityEngine
 			var bodies = new Rigidbody[n];
 			for (int i = 0; i < n; i++)
 			{
-				shapes[i] = colliders[i].Shape();
-				bounds[i] = shapes[i].Bounds();
 				bodies[i] = colliders[i].attachedRigidbody;
+				shapes[i] = colliders[i].Shape();
+				// A body held against a wall or the floor rests a hair away from it, and still touches it.
+				if (bodies[i] != null && !colliders[i].isTrigger) shapes[i] = shapes[i].Grown(Skin);
+				bounds[i] = shapes[i].Bounds();
 			}
 
 			// A pair counts only if one side has a rigidbody; pairs of two bodies are taken once.
@@ -159,6 +164,58 @@ namespace UnityEngine
 			foreach (Contact c in ended)
 				if (c.a.Live && c.b.Live) Send(c, "Exit");
 			contacts = now;
+		}
+
+		// How near a body comes to a wall or the floor before it stops; within it they touch.
+		const float Skin = 0.01f;
+
+		// Moves a body one axis at a time. Where its solid colliders would enter a solid collider that has no body (a wall, the
+		// floor), it goes as far as is free on that axis and loses its speed there: the returned scale is 0 on such axes. A
+		// solid it already overlaps by more than half the skin does not hold it.
+		internal static Vector3 Move(Rigidbody body, Vector3 step, List<Collider> solids)
+		{
+			var own = new List<Collider>();
+			foreach (Collider c in body.GetComponentsInChildren<Collider>())
+				if (c.enabled && !c.isTrigger && c.attachedRigidbody == body) own.Add(c);
+			var walls = new List<Collider>();
+			foreach (Collider s in solids)
+				if (!own.Exists(c => Meets(c, s) && c.Shape().Grown(-Skin * 0.5f).Overlaps(s.Shape()))) walls.Add(s);
+			Transform t = body.transform;
+			Vector3 kept = Vector3.one;
+			Vector3[] axes = { Vector3.right, Vector3.up, Vector3.forward };
+			for (int i = 0; i < 3; i++)
+			{
+				Vector3 d = axes[i] * Vector3.Dot(step, axes[i]), from = t.position;
+				if (d.sqrMagnitude <= 0f) continue;
+				t.position = from + d;
+				if (!Blocked(own, walls)) continue;
+				float free = 0f, held = 1f;
+				for (int k = 0; k < 12; k++)
+				{
+					float mid = (free + held) * 0.5f;
+					t.position = from + d * mid;
+					if (Blocked(own, walls)) held = mid; else free = mid;
+				}
+				t.position = from + d * free;
+				kept -= axes[i];
+			}
+			return kept;
+		}
+
+		static bool Meets(Collider a, Collider b) { return !ignoredLayers[a.gameObject.layer, b.gameObject.layer] && !ignoredPairs.Contains(Key(a, b)); }
+
+		// A body's shape less a tenth of the skin, so one that rests on the floor is free to slide along it.
+		static PhysicsShape Solid(Collider c) { return c.Shape().Grown(-Skin * 0.1f); }
+
+		static bool Blocked(List<Collider> own, List<Collider> walls)
+		{
+			foreach (Collider c in own)
+			{
+				PhysicsShape shape = Solid(c);
+				foreach (Collider w in walls)
+					if (Meets(c, w) && shape.Overlaps(w.Shape())) return true;
+			}
+			return false;
 		}
 
 		static void Send(Contact c, string phase)

@@ -14,6 +14,13 @@ namespace UnityEngine
 
 		public static PhysicsShape Box(Vector3 center, Quaternion rotation, Vector3 half) { return new PhysicsShape { isBox = true, center = center, rotation = rotation, half = half }; }
 
+		public PhysicsShape Grown(float by)
+		{
+			PhysicsShape grown = this;
+			if (isBox) grown.half += Vector3.one * by; else grown.radius += by;
+			return grown;
+		}
+
 		public Bounds Bounds()
 		{
 			if (!isBox)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Rigidbody and ForceMode: velocity, forces and gravity, moved by Physics.Step each fixed step (no collision response).
+// Stand-in for Unity's Rigidbody and ForceMode: velocity, forces and gravity, moved by Physics.Step each fixed step; walls and floor stop it (no other collision response).
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
@@ -51,7 +51,7 @@ namespace UnityEngine
 			AddForce(dir * explosionForce * scale, mode);
 		}
 
-		internal void Integrate(float dt)
+		internal void Integrate(float dt, System.Collections.Generic.List<Collider> solids)
 		{
 			if (isKinematicValue)
 			{
@@ -62,7 +62,7 @@ namespace UnityEngine
 			pendingAcceleration = pendingVelocityChange = Vector3.zero;
 			if (useGravityValue) velocityValue += Physics.gravity * dt;
 			velocityValue *= Mathf.Clamp01(1f - dragValue * dt);
-			transform.position += velocityValue * dt;
+			velocityValue = Vector3.Scale(velocityValue, Physics.Move(this, velocityValue * dt, solids));
 		}
 	}
 }
