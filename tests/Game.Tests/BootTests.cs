@@ -120,9 +120,13 @@ namespace Game.Tests
 				string[] row = File.ReadAllLines(Path.Combine(Application.streamingAssetsPath, "languages_tsv.txt"))
 					.Select(l => l.Split('\t')).First(r => r[0] == "back02");
 				Translate translate = GameGlobal.Instance.mTranslate;
-				CultureInfo.CurrentUICulture = new CultureInfo("es-ES");
-				Assert.Equal(row[2], translate.Localize("back02"));
-				CultureInfo.CurrentUICulture = new CultureInfo("pl-PL");
+				foreach (var (name, column) in new[] { ("es-ES", 2), ("de-DE", 7), ("ja-JP", 9) })
+				{
+					CultureInfo.CurrentUICulture = new CultureInfo(name);
+					Assert.Equal(row[column], translate.Localize("back02"));
+					Assert.DoesNotContain(row[column], new[] { row[1], row[column - 1], row[column + 1] });
+				}
+				CultureInfo.CurrentUICulture = new CultureInfo("sv-SE");
 				Assert.Equal(row[1], translate.Localize("back02"));
 				Assert.Equal("no_such_key", translate.Localize("no_such_key"));
 			}
