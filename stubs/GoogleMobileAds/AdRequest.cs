@@ -15,6 +15,5 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs {
-		public string Message { get; set; }
 	}
 }

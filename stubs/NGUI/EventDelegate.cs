@@ -14,9 +14,9 @@ public class EventDelegate
 	/// </summary>
 	public bool oneShot = false;
 
-	[SerializeField] MonoBehaviour mTarget;
-	[SerializeField] string mMethodName;
-	Callback mCallback;
+	[SerializeField] MonoBehaviour targetScript;
+	[SerializeField] string targetMethod;
+	Callback callback;
 
 	public EventDelegate()
 	{
@@ -24,13 +24,13 @@ public class EventDelegate
 
 	public EventDelegate(Callback call)
 	{
-		mCallback = call;
+		callback = call;
 	}
 
 	public EventDelegate(MonoBehaviour target, string methodName)
 	{
-		mTarget = target;
-		mMethodName = methodName;
+		targetScript = target;
+		targetMethod = methodName;
 	}
 
 	/// <summary>
@@ -38,22 +38,22 @@ public class EventDelegate
 	/// </summary>
 	public bool Execute()
 	{
-		if (mCallback != null)
+		if (callback != null)
 		{
-			mCallback();
+			callback();
 			return true;
 		}
-		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
+		if (targetScript == null || string.IsNullOrEmpty(targetMethod)) return false;
 
-		for (Type t = mTarget.GetType(); t != null; t = t.BaseType)
+		for (Type t = targetScript.GetType(); t != null; t = t.BaseType)
 		{
-			MethodInfo m = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			MethodInfo m = t.GetMethod(targetMethod, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 			if (m == null) continue;
 			// Bound each time, so a cloned delegate calls the clone's script.
-			((Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, m))();
+			((Callback)Delegate.CreateDelegate(typeof(Callback), targetScript, m))();
 			return true;
 		}
-		Debug.LogError("EventDelegate: " + mTarget.GetType() + " has no method " + mMethodName + "()");
+		Debug.LogError("EventDelegate: " + targetScript.GetType() + " has no method " + targetMethod + "()");
 		return false;
 	}
 
@@ -90,7 +90,7 @@ public class EventDelegate
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
 	{
 		foreach (EventDelegate d in list)
-			if (d != null && d.mCallback != null && d.mCallback == callback) return d;
+			if (d != null && d.callback != null && d.callback == callback) return d;
 
 		EventDelegate ed = new EventDelegate(callback);
 		ed.oneShot = oneShot;

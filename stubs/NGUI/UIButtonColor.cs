@@ -20,9 +20,9 @@ public class UIButtonColor : MonoBehaviour
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = Color.grey;
 
-	protected State mState = State.Normal;
-	Color mDefaultColor = Color.white;
-	bool mInitDone;
+	protected State currentState = State.Normal;
+	Color normalColor = Color.white;
+	bool initDone;
 
 	/// <summary>
 	/// Colour of the normal state; taken from the target widget the first time it is needed.
@@ -32,13 +32,13 @@ public class UIButtonColor : MonoBehaviour
 		get
 		{
 			Init();
-			return mDefaultColor;
+			return normalColor;
 		}
 		set
 		{
 			Init();
-			mDefaultColor = value;
-			if (mState == State.Normal) Tint();
+			normalColor = value;
+			if (currentState == State.Normal) Tint();
 		}
 	}
 
@@ -53,30 +53,30 @@ public class UIButtonColor : MonoBehaviour
 	public void SetState(State state, bool instant)
 	{
 		Init();
-		if (mState == state) return;
-		mState = state;
+		if (currentState == state) return;
+		currentState = state;
 		Tint();
 	}
 
 	void Init()
 	{
-		if (mInitDone) return;
-		mInitDone = true;
+		if (initDone) return;
+		initDone = true;
 		if (tweenTarget == null) tweenTarget = gameObject;
 		UIWidget w = tweenTarget.GetComponent<UIWidget>();
-		if (w != null) mDefaultColor = w.color;
+		if (w != null) normalColor = w.color;
 	}
 
 	void Tint()
 	{
 		UIWidget w = tweenTarget.GetComponent<UIWidget>();
 		if (w == null) return;
-		switch (mState)
+		switch (currentState)
 		{
 			case State.Hover: w.color = hover; break;
 			case State.Pressed: w.color = pressed; break;
 			case State.Disabled: w.color = disabledColor; break;
-			default: w.color = mDefaultColor; break;
+			default: w.color = normalColor; break;
 		}
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	string mText = "";
+	string textValue = "";
 
-	public string text { get { return mText; } set { mText = value ?? ""; } }
+	public string text { get { return textValue; } set { textValue = value ?? ""; } }
 }

@@ -15,16 +15,16 @@ public class UIPanel : UIRect
 	/// </summary>
 	public Vector2 clipOffset = Vector2.zero;
 
-	float mAlpha = 1f;
+	float alphaValue = 1f;
 
-	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
+	public override float alpha { get { return alphaValue; } set { alphaValue = Mathf.Clamp01(value); } }
 
 	public override float finalAlpha
 	{
 		get
 		{
 			UIPanel p = PanelFrom(transform.parent);
-			return p != null ? mAlpha * p.finalAlpha : mAlpha;
+			return p != null ? alphaValue * p.finalAlpha : alphaValue;
 		}
 	}
 

@@ -30,18 +30,18 @@ public class UIScrollView : MonoBehaviour
 	/// </summary>
 	public OnDragNotification onDragFinished;
 
-	UIPanel mPanel;
-	Vector3 mMomentum = Vector3.zero;
-	bool mStartKept = false;
-	Vector3 mStartPosition;
-	Vector2 mStartClipOffset;
+	UIPanel panelValue;
+	Vector3 momentum = Vector3.zero;
+	bool startKept = false;
+	Vector3 startPosition;
+	Vector2 startClipOffset;
 
 	public UIPanel panel
 	{
 		get
 		{
-			if (mPanel == null) mPanel = GetComponent<UIPanel>();
-			return mPanel;
+			if (panelValue == null) panelValue = GetComponent<UIPanel>();
+			return panelValue;
 		}
 	}
 
@@ -60,7 +60,7 @@ public class UIScrollView : MonoBehaviour
 	/// </summary>
 	public bool isDragging { get { return false; } }
 
-	public Vector3 currentMomentum { get { return mMomentum; } set { mMomentum = value; } }
+	public Vector3 currentMomentum { get { return momentum; } set { momentum = value; } }
 
 	void Start()
 	{
@@ -81,10 +81,10 @@ public class UIScrollView : MonoBehaviour
 	{
 		if (!KeepStart())
 		{
-			transform.localPosition = mStartPosition;
-			if (panel != null) panel.clipOffset = mStartClipOffset;
+			transform.localPosition = startPosition;
+			if (panel != null) panel.clipOffset = startClipOffset;
 		}
-		mMomentum = Vector3.zero;
+		momentum = Vector3.zero;
 	}
 
 	/// <summary>
@@ -92,10 +92,10 @@ public class UIScrollView : MonoBehaviour
 	/// </summary>
 	bool KeepStart()
 	{
-		if (mStartKept) return false;
-		mStartKept = true;
-		mStartPosition = transform.localPosition;
-		if (panel != null) mStartClipOffset = panel.clipOffset;
+		if (startKept) return false;
+		startKept = true;
+		startPosition = transform.localPosition;
+		if (panel != null) startClipOffset = panel.clipOffset;
 		return true;
 	}
 }

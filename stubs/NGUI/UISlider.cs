@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	float mValue = 1f;
+	float fraction = 1f;
 
-	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	public float value { get { return fraction; } set { fraction = Mathf.Clamp01(value); } }
 }

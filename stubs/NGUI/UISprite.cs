@@ -1,7 +1,6 @@
-// Stand-in for NGUI's UISprite (Tasharen): keeps its sprite name (plus the widget's colour, alpha, enabled).
+// Stand-in for NGUI's UISprite (Tasharen): a widget (colour, alpha, enabled); the sprite itself is art and not kept.
 using UnityEngine;
 
 public class UISprite : UIWidget
 {
-	public string spriteName = "";
 }

@@ -26,61 +26,61 @@ public abstract class UITweener : MonoBehaviour
 	/// </summary>
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	float mFactor = 0f;
-	float mDirection = 1f;
-	float mDelayLeft = 0f;
-	bool mStarted = false;
+	float factor = 0f;
+	float playDirection = 1f;
+	float delayLeft = 0f;
+	bool started = false;
 
 	void Update()
 	{
 		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 
-		if (!mStarted)
+		if (!started)
 		{
-			mStarted = true;
-			mDelayLeft = delay;
+			started = true;
+			delayLeft = delay;
 		}
-		if (mDelayLeft > 0f)
+		if (delayLeft > 0f)
 		{
-			mDelayLeft -= delta;
+			delayLeft -= delta;
 			return;
 		}
 
 		// A zero duration jumps to the end.
-		mFactor += (duration > 0f ? delta / duration : 1f) * mDirection;
+		factor += (duration > 0f ? delta / duration : 1f) * playDirection;
 
 		if (style == Style.Loop)
 		{
-			mFactor -= Mathf.Floor(mFactor);
+			factor -= Mathf.Floor(factor);
 		}
 		else if (style == Style.PingPong)
 		{
-			if (mFactor > 1f)
+			if (factor > 1f)
 			{
-				mFactor = 2f - mFactor;
-				mDirection = -mDirection;
+				factor = 2f - factor;
+				playDirection = -playDirection;
 			}
-			else if (mFactor < 0f)
+			else if (factor < 0f)
 			{
-				mFactor = -mFactor;
-				mDirection = -mDirection;
+				factor = -factor;
+				playDirection = -playDirection;
 			}
 		}
-		else if ((mDirection > 0f && mFactor >= 1f) || (mDirection < 0f && mFactor <= 0f))
+		else if ((playDirection > 0f && factor >= 1f) || (playDirection < 0f && factor <= 0f))
 		{
-			mFactor = Mathf.Clamp01(mFactor);
-			OnUpdate(mFactor, true);
+			factor = Mathf.Clamp01(factor);
+			OnUpdate(factor, true);
 			enabled = false;
 			EventDelegate.Execute(onFinished);
 			return;
 		}
 
-		OnUpdate(mFactor, false);
+		OnUpdate(factor, false);
 	}
 
 	void OnDisable()
 	{
-		mStarted = false;
+		started = false;
 	}
 
 	/// <summary>
@@ -104,14 +104,14 @@ public abstract class UITweener : MonoBehaviour
 	/// </summary>
 	public void ResetToBeginning()
 	{
-		mStarted = false;
-		mFactor = mDirection < 0f ? 1f : 0f;
-		OnUpdate(mFactor, false);
+		started = false;
+		factor = playDirection < 0f ? 1f : 0f;
+		OnUpdate(factor, false);
 	}
 
 	void Play(float direction)
 	{
-		mDirection = direction;
+		playDirection = direction;
 		enabled = true;
 	}
 

@@ -3,27 +3,27 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-	Color mColor = Color.white;
-	int mWidth = 100;
-	int mHeight = 100;
+	Color colorValue = Color.white;
+	int widthValue = 100;
+	int heightValue = 100;
 
-	public Color color { get { return mColor; } set { mColor = value; } }
+	public Color color { get { return colorValue; } set { colorValue = value; } }
 
-	public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
+	public override float alpha { get { return colorValue.a; } set { colorValue.a = value; } }
 
 	/// <summary>
 	/// Size in local units, centred on the object (NGUI's default centre pivot).
 	/// </summary>
-	public int width { get { return mWidth; } set { mWidth = value; } }
+	public int width { get { return widthValue; } set { widthValue = value; } }
 
-	public int height { get { return mHeight; } set { mHeight = value; } }
+	public int height { get { return heightValue; } set { heightValue = value; } }
 
 	public override float finalAlpha
 	{
 		get
 		{
 			UIPanel p = PanelFrom(transform);
-			return p != null ? mColor.a * p.finalAlpha : mColor.a;
+			return p != null ? colorValue.a * p.finalAlpha : colorValue.a;
 		}
 	}
 

@@ -27,29 +27,29 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		Collider m_Collider;
-		Vector3 m_Point;
-		Vector3 m_Normal;
-		float m_Distance;
+		Collider colliderValue;
+		Vector3 pointValue;
+		Vector3 normalValue;
+		float distanceValue;
 
 		internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance)
 		{
-			m_Collider = collider;
-			m_Point = point;
-			m_Normal = normal;
-			m_Distance = distance;
+			colliderValue = collider;
+			pointValue = point;
+			normalValue = normal;
+			distanceValue = distance;
 		}
 
-		public Collider collider { get { return m_Collider; } }
+		public Collider collider { get { return colliderValue; } }
 
-		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
+		public Vector3 point { get { return pointValue; } set { pointValue = value; } }
 
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
+		public Vector3 normal { get { return normalValue; } set { normalValue = value; } }
 
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
+		public float distance { get { return distanceValue; } set { distanceValue = value; } }
 
-		public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
+		public Transform transform { get { return colliderValue == null ? null : colliderValue.transform; } }
 
-		public Rigidbody rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
+		public Rigidbody rigidbody { get { return colliderValue == null ? null : colliderValue.attachedRigidbody; } }
 	}
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; internal set; }
 		public static DeviceOrientation deviceOrientation { get; internal set; } = DeviceOrientation.LandscapeLeft;
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
 		public static bool GetButton(string buttonName) { return held.Contains(buttonName); }

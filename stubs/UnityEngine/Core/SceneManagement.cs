@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
 		public string name { get; internal set; }
 		public int buildIndex { get; internal set; }
 		public bool isLoaded { get { return name != null && SceneManager.loaded.Contains(name); } }
-		public bool IsValid() { return name != null; }
 	}
 
 	public static class SceneManager

@@ -25,22 +25,22 @@ namespace UnityEngine
 	[Serializable]
 	public class AnimationCurve
 	{
-		Keyframe[] m_Keys;
+		Keyframe[] sortedKeys;
 
-		public AnimationCurve() { m_Keys = new Keyframe[0]; }
+		public AnimationCurve() { sortedKeys = new Keyframe[0]; }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
 		public Keyframe[] keys
 		{
-			get { return (Keyframe[])m_Keys.Clone(); }
+			get { return (Keyframe[])sortedKeys.Clone(); }
 			set
 			{
-				m_Keys = (Keyframe[])value.Clone();
-				Array.Sort(m_Keys, (p, q) => p.time.CompareTo(q.time));
+				sortedKeys = (Keyframe[])value.Clone();
+				Array.Sort(sortedKeys, (p, q) => p.time.CompareTo(q.time));
 			}
 		}
 
-		public int length { get { return m_Keys.Length; } }
+		public int length { get { return sortedKeys.Length; } }
 
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{
@@ -55,13 +55,13 @@ namespace UnityEngine
 
 		public float Evaluate(float time)
 		{
-			if (m_Keys.Length == 0) return 0f;
-			if (time <= m_Keys[0].time) return m_Keys[0].value;
-			Keyframe last = m_Keys[m_Keys.Length - 1];
+			if (sortedKeys.Length == 0) return 0f;
+			if (time <= sortedKeys[0].time) return sortedKeys[0].value;
+			Keyframe last = sortedKeys[sortedKeys.Length - 1];
 			if (time >= last.time) return last.value;
 			int i = 1;
-			while (m_Keys[i].time < time) i++;
-			Keyframe k0 = m_Keys[i - 1], k1 = m_Keys[i];
+			while (sortedKeys[i].time < time) i++;
+			Keyframe k0 = sortedKeys[i - 1], k1 = sortedKeys[i];
 			float dt = k1.time - k0.time;
 			if (dt <= 0f) return k1.value;
 			// An infinite tangent is a step: hold the left key's value.

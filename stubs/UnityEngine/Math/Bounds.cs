@@ -4,23 +4,23 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 center;
-		Vector3 m_Extents;
+		Vector3 extentsValue;
 
 		public Bounds(Vector3 center, Vector3 size)
 		{
 			this.center = center;
-			m_Extents = size * 0.5f;
+			extentsValue = size * 0.5f;
 		}
 
-		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 min { get { return center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return center + m_Extents; } set { SetMinMax(min, value); } }
+		public Vector3 size { get { return extentsValue * 2f; } set { extentsValue = value * 0.5f; } }
+		public Vector3 extents { get { return extentsValue; } set { extentsValue = value; } }
+		public Vector3 min { get { return center - extentsValue; } set { SetMinMax(value, max); } }
+		public Vector3 max { get { return center + extentsValue; } set { SetMinMax(min, value); } }
 
 		public void SetMinMax(Vector3 min, Vector3 max)
 		{
-			m_Extents = (max - min) * 0.5f;
-			center = min + m_Extents;
+			extentsValue = (max - min) * 0.5f;
+			center = min + extentsValue;
 		}
 
 		public void Encapsulate(Vector3 point)
@@ -47,7 +47,5 @@ namespace UnityEngine
 			Vector3 lo = min, hi = max, blo = bounds.min, bhi = bounds.max;
 			return lo.x <= bhi.x && hi.x >= blo.x && lo.y <= bhi.y && hi.y >= blo.y && lo.z <= bhi.z && hi.z >= blo.z;
 		}
-
-		public override string ToString() { return "Center: " + center + ", Extents: " + m_Extents; }
 	}
 }

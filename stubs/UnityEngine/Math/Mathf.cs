@@ -35,15 +35,6 @@ namespace UnityEngine
 
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Math.Abs(target - current) <= maxDelta) return target;
-			return current + Math.Sign(target - current) * maxDelta;
-		}
-
-		public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
 
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
@@ -55,15 +46,8 @@ namespace UnityEngine
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(0.000001f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
 	}
 }

@@ -3,26 +3,24 @@ namespace UnityEngine
 {
 	public struct Plane
 	{
-		Vector3 m_Normal;
-		float m_Distance;
+		Vector3 normalValue;
+		float distanceValue;
 
 		public Plane(Vector3 inNormal, Vector3 inPoint)
 		{
-			m_Normal = inNormal.normalized;
-			m_Distance = -Vector3.Dot(m_Normal, inPoint);
+			normalValue = inNormal.normalized;
+			distanceValue = -Vector3.Dot(normalValue, inPoint);
 		}
 
 		public Plane(Vector3 inNormal, float d)
 		{
-			m_Normal = inNormal.normalized;
-			m_Distance = d;
+			normalValue = inNormal.normalized;
+			distanceValue = d;
 		}
 
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
+		public Vector3 normal { get { return normalValue; } set { normalValue = value; } }
+		public float distance { get { return distanceValue; } set { distanceValue = value; } }
 
-		public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(m_Normal, point) + m_Distance; }
-
-		public override string ToString() { return "(normal:" + m_Normal + ", distance:" + m_Distance.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) + ")"; }
+		public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(normalValue, point) + distanceValue; }
 	}
 }

@@ -4,9 +4,10 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-	public struct Quaternion : IEquatable<Quaternion>
+	public struct Quaternion
 	{
-		public const float kEpsilon = 0.000001f;
+		// Rotations whose |dot| comes this close to 1 are no turn apart.
+		const float Tiny = 0.000001f;
 
 		public float x;
 		public float y;
@@ -122,8 +123,9 @@ namespace UnityEngine
 
 		public static float Angle(Quaternion a, Quaternion b)
 		{
-			float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return dot > 1f - kEpsilon ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
+			// |dot| is the cosine of half the turn from a to b.
+			float cosHalf = Math.Abs(Dot(a, b));
+			return cosHalf > 1f - Tiny ? 0f : (float)Math.Acos(cosHalf) * 2f * Mathf.Rad2Deg;
 		}
 
 		public static Quaternion Inverse(Quaternion rotation) { return new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w); }
@@ -133,22 +135,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			double dot = Dot(a, b);
-			if (dot < 0) {
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-				dot = -dot;
-			}
-			if (dot > 0.9995) return Lerp(a, b, t);
-			double theta = Math.Acos(dot);
-			double sin = Math.Sin(theta);
-			float wa = (float)(Math.Sin((1 - t) * theta) / sin);
-			float wb = (float)(Math.Sin(t * theta) / sin);
-			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
 		}
 
 		public static Quaternion Normalize(Quaternion q)
@@ -180,13 +166,6 @@ namespace UnityEngine
 				(xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z,
 				(xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
 		}
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 1f - kEpsilon; }
-		public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
-
-		public bool Equals(Quaternion other) { return x == other.x && y == other.y && z == other.z && w == other.w; }
-		public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
 
 		public override string ToString()
 		{

@@ -3,20 +3,16 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		Vector3 m_Origin;
-		Vector3 m_Direction;
+		Vector3 originValue;
+		Vector3 directionValue;
 
 		public Ray(Vector3 origin, Vector3 direction)
 		{
-			m_Origin = origin;
-			m_Direction = direction.normalized;
+			originValue = origin;
+			directionValue = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-		public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
-
-		public override string ToString() { return "Origin: " + m_Origin + ", Dir: " + m_Direction; }
+		public Vector3 origin { get { return originValue; } set { originValue = value; } }
+		public Vector3 direction { get { return directionValue; } set { directionValue = value.normalized; } }
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Rect: an x, y, width, height rectangle (Camera.rect, NGUI).
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Rect
@@ -18,11 +16,5 @@ namespace UnityEngine
 		public float yMax { get { return y + height; } }
 
 		public bool Contains(Vector2 point) { return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax; }
-
-		public override string ToString()
-		{
-			CultureInfo c = CultureInfo.InvariantCulture;
-			return "(x:" + x.ToString("F2", c) + ", y:" + y.ToString("F2", c) + ", width:" + width.ToString("F2", c) + ", height:" + height.ToString("F2", c) + ")";
-		}
 	}
 }

@@ -4,9 +4,10 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-	public struct Vector2 : IEquatable<Vector2>
+	public struct Vector2
 	{
-		public const float kEpsilon = 0.00001f;
+		// Shorter than this counts as no length and is not normalized.
+		const float Tiny = 0.00001f;
 
 		public float x;
 		public float y;
@@ -32,7 +33,7 @@ namespace UnityEngine
 		public void Normalize()
 		{
 			float mag = magnitude;
-			if (mag > kEpsilon) this = this / mag;
+			if (mag > Tiny) this = this / mag;
 			else this = zero;
 		}
 
@@ -51,12 +52,6 @@ namespace UnityEngine
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 lhs, Vector2 rhs) { return (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon; }
-		public static bool operator !=(Vector2 lhs, Vector2 rhs) { return !(lhs == rhs); }
-
-		public bool Equals(Vector2 other) { return x == other.x && y == other.y; }
-		public override bool Equals(object other) { return other is Vector2 && Equals((Vector2)other); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
 
 		public override string ToString()
 		{

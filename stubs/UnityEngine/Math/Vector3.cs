@@ -6,7 +6,8 @@ namespace UnityEngine
 {
 	public struct Vector3 : IEquatable<Vector3>
 	{
-		public const float kEpsilon = 0.00001f;
+		// Shorter than this counts as no length: not normalized, and two points this close are equal.
+		const float Tiny = 0.00001f;
 
 		public float x;
 		public float y;
@@ -33,7 +34,7 @@ namespace UnityEngine
 		public static Vector3 Normalize(Vector3 value)
 		{
 			float mag = value.magnitude;
-			return mag > kEpsilon ? value / mag : zero;
+			return mag > Tiny ? value / mag : zero;
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
@@ -67,19 +68,10 @@ namespace UnityEngine
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (denominator < 1e-15f) return 0f;
+			if (denominator == 0f) return 0f;
 			float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
 			return (float)Math.Acos(dot) * Mathf.Rad2Deg;
 		}
-
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-		{
-			float sqrMag = Dot(onNormal, onNormal);
-			if (sqrMag < Mathf.Epsilon) return zero;
-			return onNormal * (Dot(vector, onNormal) / sqrMag);
-		}
-
-		public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) { return vector - Project(vector, planeNormal); }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -87,7 +79,7 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 lhs, Vector3 rhs) { return SqrMagnitude(lhs - rhs) < kEpsilon * kEpsilon; }
+		public static bool operator ==(Vector3 lhs, Vector3 rhs) { return SqrMagnitude(lhs - rhs) < Tiny * Tiny; }
 		public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -95,7 +87,7 @@ namespace UnityEngine
 
 		public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
 		public override bool Equals(object other) { return other is Vector3 && Equals((Vector3)other); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+		public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
 		public override string ToString()
 		{
