@@ -11,7 +11,7 @@ namespace Player
 			EngineHost.RegisterPrefab("leader/SomeFriend", () => GuiScene.FriendRow("SomeFriend"));
 			EngineHost.RegisterPrefab("leader/SomeFriendMe", () => GuiScene.FriendRow("SomeFriendMe"));
 			EngineHost.RegisterPrefab("leader/FacebookConnect", () => GuiScene.FacebookButton("FacebookConnect", "facebook_connect"));
-			EngineHost.RegisterPrefab("leader/FacebookLogOut", () => GuiScene.FacebookButton("FacebookLogOut", "facebook_logout"));
+			EngineHost.RegisterPrefab("leader/FacebookLogOut", () => { GameObject b = GuiScene.FacebookButton("FacebookLogOut", "facebook_logout"); b.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => GetLeaderboardsFriends.instance.FacebookLogOut())); return b; });
 		}
 	}
 

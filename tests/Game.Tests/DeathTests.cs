@@ -91,6 +91,12 @@ namespace Game.Tests
 			EngineHost.Run(1.5f);
 			Assert.Equal(GameManager.GameState.InGame, GameManager.instance.gameState);
 			Assert.Contains("[Analytics] Video {total=1", Harness.Output.ToString());
+
+			// The video was the app's trip to the background: the next one, mid-match, comes back on the pause screen.
+			EngineHost.Pause(true);
+			EngineHost.Pause(false);
+			EngineHost.Run(1.5f);
+			Assert.Contains("Pause/Title: Paused", Screen());
 		}
 
 		[Fact]

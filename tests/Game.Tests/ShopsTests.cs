@@ -66,6 +66,10 @@ namespace Game.Tests
 			Assert.Equal(0, P.charaters[1]);
 			Assert.Equal(1, P.currentPJ);
 			Assert.True(Ui.useTouch && Ui.useMouse && Ui.useKeyboard && Ui.useController);
+			// While the store's answer is pending touch and mouse are off, and a tap reaches nothing.
+			Ui.useTouch = Ui.useMouse = false;
+			Assert.False(EngineHost.Click("PJNext"));
+			Ui.useTouch = Ui.useMouse = true;
 			Tap("PJNext");
 			Assert.Contains("CharacterShop/Title: Medic", Screen);
 		}

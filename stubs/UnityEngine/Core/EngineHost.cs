@@ -500,11 +500,13 @@ namespace UnityEngine
 			joysticks.AddRange(names);
 		}
 
-		/// <summary>A tap on the active object of that name, as UICamera sends it: OnPress(true), OnPress(false), OnClick.</summary>
+		/// <summary>A tap on the active object of that name, as UICamera sends it: OnPress(true), OnPress(false), OnClick;
+		/// nothing while every UICamera has touch and mouse off.</summary>
 		public static bool Click(string name)
 		{
 			GameObject go = GameObject.live.LastOrDefault(g => g && g.name == name && g.activeInHierarchy);
-			if (go == null) return false;
+			UICamera[] cams = Object.FindObjectsOfType<UICamera>();
+			if (go == null || cams.Length > 0 && cams.All(c => !c.useTouch && !c.useMouse)) return false;
 			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
