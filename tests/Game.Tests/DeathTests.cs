@@ -100,11 +100,18 @@ namespace Game.Tests
 			EngineHost.Run(1.5f);
 			Assert.Equal(GameManager.GameState.InGame, GameManager.instance.gameState);
 			Assert.Contains("[Analytics] Video {total=1", Harness.Output.ToString());
-			// A held axis takes the revived hero up to the arena's wall (its inner face at x 20), and no further.
+			// A held axis takes the revived hero, shielded here, up to the arena's wall (its inner face at x 20), and no further.
+			CharControlller.instance.isTuto = true;
 			EngineHost.SetAxis("Horizontal", 1f);
 			EngineHost.Run(12f);
 			EngineHost.SetAxis("Horizontal", 0f);
 			Assert.InRange(CharControlller.instance.transform.position.x, 19f, 20f);
+
+			// The video was the app's trip to the background: the next one, mid-match, comes back on the pause screen.
+			EngineHost.Pause(true);
+			EngineHost.Pause(false);
+			EngineHost.Run(1.5f);
+			Assert.Contains("Pause/Title: Paused", Screen());
 		}
 
 		[Fact]
