@@ -1,6 +1,9 @@
-// Stand-in for Prime31's cross-platform IAP: answers from a store catalogue the host sets; no purchase is ever paid here.
+// Stand-in for Prime31's cross-platform IAP: answers from a store catalogue the host sets; a purchase is answered, never paid,
+// once the store's dialog has been up a moment.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Prime31 {
 	public class IAPProduct {
@@ -36,9 +39,28 @@ namespace Prime31 {
 			completionHandler(found);
 		}
 
+		// Seconds of real time the store's purchase dialog stays up before it answers.
+		public const float answerTime = 2f;
+
+		static StoreDialog dialog;
+
 		public static void purchaseNonconsumableProduct(string productId, Action<bool, string> completionHandler) {
+			Console.WriteLine("[IAP] purchase " + productId + ": the store's dialog is up");
+			if (dialog == null) {
+				GameObject go = new GameObject("IAPStoreDialog");
+				UnityEngine.Object.DontDestroyOnLoad(go);
+				dialog = go.AddComponent<StoreDialog>();
+			}
+			dialog.StartCoroutine(Answer(productId, completionHandler));
+		}
+
+		static IEnumerator Answer(string productId, Action<bool, string> completionHandler) {
+			yield return new WaitForSecondsRealtime(answerTime);
 			Console.WriteLine("[IAP] purchase " + productId + ": not completed");
 			completionHandler(false, "purchase not completed");
+		}
+
+		internal class StoreDialog : MonoBehaviour {
 		}
 	}
 }

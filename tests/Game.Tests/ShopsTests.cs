@@ -62,14 +62,13 @@ namespace Game.Tests
 			Tap("ShowPJs");
 			Tap("PJNext");
 			Tap("PJBuy");
+			// While the store's answer is pending a tap reaches nothing.
+			Assert.False(EngineHost.Click("PJNext"));
+			EngineHost.Run(IAP.answerTime);
 			Assert.Contains("[IAP] purchase com.melvifen.franticshooter.pj02: not completed", Harness.Output.ToString());
 			Assert.Equal(0, P.charaters[1]);
 			Assert.Equal(1, P.currentPJ);
 			Assert.True(Ui.useTouch && Ui.useMouse && Ui.useKeyboard && Ui.useController);
-			// While the store's answer is pending touch and mouse are off, and a tap reaches nothing.
-			Ui.useTouch = Ui.useMouse = false;
-			Assert.False(EngineHost.Click("PJNext"));
-			Ui.useTouch = Ui.useMouse = true;
 			Tap("PJNext");
 			Assert.Contains("CharacterShop/Title: Medic", Screen);
 		}
@@ -165,6 +164,7 @@ namespace Game.Tests
 			Assert.Contains("WeaponShop/Time: Double coins", Screen);
 			Assert.Contains("ArmaBuy/Label: 1.99 EUR", Screen);
 			Tap("ArmaBuy");
+			EngineHost.Run(IAP.answerTime);
 			Assert.Contains("[IAP] purchase com.melvifen.franticshooter.doublecoinweapon: not completed", Harness.Output.ToString());
 			Assert.Equal(0, P.shotgun06);
 			Assert.Equal(3, P.currentShotgun);
