@@ -28,8 +28,8 @@ namespace Player
 			transition.mCam = camera;
 			transition.mPanel = panel;
 			transition.firstTime = true;
-			transition.zallania = Child(panel.gameObject, "zallania").AddComponent<UISprite>();
-			transition.melvifen = Child(panel.gameObject, "melvifen").AddComponent<UISprite>();
+			transition.zallania = Child(panel.gameObject, "FirstLogo").AddComponent<UISprite>();
+			transition.melvifen = Child(panel.gameObject, "SecondLogo").AddComponent<UISprite>();
 			TweenAlpha pixel = transition.zallania.gameObject.AddComponent<TweenAlpha>();
 			pixel.from = 1f;
 			pixel.to = 0f;

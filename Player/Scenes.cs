@@ -10,7 +10,6 @@ namespace Player
 		public static void Register()
 		{
 			EngineHost.RegisterScene(Boot, BootScene.Build);
-			EngineHost.RegisterScene("Tutorial", () => { });
 			EngineHost.RegisterScene("dynamic_scene", MatchScene.Build);
 			EngineHost.RegisterScene("GUI", GuiScene.Build);
 			EngineHost.RegisterPrefab("00GameGlobal", () => BootScene.Global("00GameGlobal"));

@@ -7,8 +7,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public static class AdMobCaller {
 
-	// Google's sample interstitial unit.
-	const string adUnitId = "ca-app-pub-3940256099942544/1033173712";
+	const string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
 	static InterstitialAd interstitial;
 

@@ -171,10 +171,10 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 
     void loadScoresSucceededEvent(List<GPGScore> scores)
     {
-        // The array is rebuilt and avatars reloaded when there is none yet or the board has at
-        // least as many entries as the one-row placeholder GetScores puts first. Otherwise, only
-        // points of ids already known are updated, and new players are left out.
-        if (myFriends == null || myFriends.Length <= scores.Count)
+        // The array is rebuilt and avatars reloaded only when there is none yet or more entries
+        // have arrived. Otherwise, only points of ids already known are updated, and new players
+        // are left out.
+        if (myFriends == null || myFriends.Length < scores.Count)
         {
             myFriends = new CustomFriend[scores.Count];
 

@@ -32,8 +32,7 @@ public class SmoothCam : MonoBehaviour {
 		followPos = Vector3.Lerp(followPos, wantedPos, Time.deltaTime * damping);
 		Vector3 pos = followPos;
 
-		// The kick shakes sideways on top of the follow point and fades out over kickTime; no
-		// Random, so loot rolls are left alone.
+		// The kick shakes sideways on top of the follow point and fades out over kickTime.
 		if(kick > 0){
 			float k = kickAmount * kick / kickTime;
 			pos += transform.right * Mathf.Sin(kick * 80f) * k;

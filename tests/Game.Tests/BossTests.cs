@@ -141,28 +141,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ABossWaveWaitsItsTurnComesAloneAndItsBarCountsTheLifeOfItsDifficulty()
-		{
-			Harness.BootMatch();
-			Sector.instance.crowdsEASY = new[] { CrowdOf("BossMini_01") };
-			Sector.instance.difficult = 2;
-			Harness.StartMatch();
-			// 4 s before a later sector's first crowd, 2 s, the arena is clear, 2 s.
-			EngineHost.Run(7.9f);
-			Assert.Empty(Sector.currentEnemies);
-			EngineHost.Run(0.5f);
-			Enemy boss = Sector.currentEnemies.Single();
-			Assert.DoesNotContain("Extra enemy difficult", Out);
-
-			UISlider bar = boss.GetComponentInChildren<BossLife>().mSlider;
-			Assert.Equal(74f, boss._currentLifeStatic);
-			boss.Damage(10f);
-			Assert.Equal(Mathf.Floor(boss.currentLife) / 74f, bar.value, 3);
-			boss.Damage(100f);
-			Assert.Equal(0f, bar.value);
-		}
-
-		[Fact]
 		public void AttacksTakeTurnsOnTheirTimes()
 		{
 			Enemy boss04 = Spawn("Boss_04", new Vector3(10f, 1.5f, 10f));

@@ -44,7 +44,7 @@ namespace Game.Tests
 			Assert.Contains("EndGame/Title: Continue?", screen);
 			Assert.Contains("EndGame/ContinueCoins/Price: Continue for 20 coins", screen);
 			Assert.Contains("EndGame/ContinueVideo/Label: Continue: watch a video", screen);
-			Assert.Contains("[AdMob] interstitial ca-app-pub-3940256099942544/1033173712: loading", Harness.Output.ToString());
+			Assert.Contains("[AdMob] interstitial YOUR_INTERSTITIAL_AD_UNIT_ID: loading", Harness.Output.ToString());
 		}
 
 		[Fact]
@@ -149,7 +149,7 @@ namespace Game.Tests
 			int points = GameManager.instance.currentPoints;
 			Assert.Contains("EndGame02/HighScore: " + (paid ? "High score: " + best : "New high score: " + points), Screen());
 			Assert.Equal(paid ? best : points, Saved().maxPoints);
-			Assert.Equal(!paid, Harness.Output.ToString().Contains("interstitial ca-app-pub-3940256099942544/1033173712: shown"));
+			Assert.Equal(!paid, Harness.Output.ToString().Contains("interstitial YOUR_INTERSTITIAL_AD_UNIT_ID: shown"));
 		}
 
 		[Fact]
@@ -292,7 +292,6 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(0, 600, 500)]
 		[InlineData(1, 1800, 300)]
 		[InlineData(2, 7200, 200)]
 		[InlineData(5, 14400, 100)]

@@ -68,7 +68,8 @@ namespace Game.Tests
 			Harness.BootMatch();
 			Run(90);
 			List<string> rows = Rows();
-			Assert.Equal(new[] { "SomeFriendMe(Clone) Player " + P.maxPoints, "FacebookConnect(Clone)" }, rows);
+			// With only the player on the board, the table keeps its first row: "Me" with the local best.
+			Assert.Equal(new[] { "SomeFriend(Clone) Me " + P.maxPoints, "FacebookConnect(Clone)" }, rows);
 			Assert.Contains("LeaderBoard/Friends/Grid/FacebookConnect(Clone)/Label: Connect with Facebook", Player.Program.Screen());
 			EngineHost.Click("LeaderboardsButton");
 			Assert.Contains("[PlayGames] show leaderboards", Out);
@@ -119,7 +120,7 @@ namespace Game.Tests
 			EngineHost.Run(0.5f);
 			// The store reports a purchase while the character screen is up (the product the shop's restore test marks paid,
 			// so the store answers the same in either order).
-			IAP.MarkPaidForTest("com.melvifen.franticshooter.pj07");
+			IAP.MarkPaidForTest(ShopsTests.Product(6));
 			InAppsManager.instance.RestorePurchases();
 			EngineHost.Run(0.5f);
 			EngineHost.Click("PJBack");
@@ -173,13 +174,13 @@ namespace Game.Tests
 			List<string> rows = Rows();
 			Assert.Equal("FacebookLogOut(Clone)", rows.Last());
 			rows.RemoveAt(rows.Count - 1);
-			// Every Facebook score is listed (the player's own Play Games entry is left out, as Facebook has it).
+			// A row a Facebook score, the board's "Me" row in the place of the last one loaded.
 			string loaded = Out.Split('\n').Last(l => l.StartsWith("[Facebook] graph GET YOUR_FACEBOOK_APP_ID/scores"));
 			Assert.Equal(loaded.Split(' ')[4], rows.Count.ToString());
 			List<int> points = rows.Select(r => int.Parse(r.Split(' ').Last())).ToList();
 			Assert.Equal(points.OrderByDescending(p => p), points);
 			Assert.Equal(new[] { "SomeFriendMe(Clone) Cid " + P.maxPoints }, rows.Where(r => r.StartsWith("SomeFriendMe")));
-			Assert.Contains(rows, r => r.StartsWith("SomeFriend(Clone) Bea "));
+			Assert.Contains("SomeFriend(Clone) Me " + P.maxPoints, rows);
 		}
 
 		static string Sent(string name, params string[] keys)

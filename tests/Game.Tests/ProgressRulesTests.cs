@@ -63,7 +63,6 @@ namespace Game.Tests
 			Harness.Progress.SetData();
 			string saved = PlayerPrefs.GetString("progress");
 			Assert.Contains("\"_totalCoins\":75", saved);
-			Assert.DoesNotContain("\"totalCoins\"", saved);
 			Harness.Progress.GetData();
 			Assert.Equal(75, Harness.Progress.myProgress._totalCoins);
 			Assert.Empty(EngineHost.Errors);

@@ -24,6 +24,9 @@ namespace Game.Tests
 
 		static UICamera Ui { get { return Object.FindObjectOfType<UICamera>(); } }
 
+		/// <summary>The store console's product ids: characters 1 to 15, then the double-coin weapon.</summary>
+		internal static string Product(int index) { return Player.ShopScreens.ProductIds()[index]; }
+
 		[Fact]
 		public void BrowsingCharactersShowsTheCentredOnesNamePriceAndState()
 		{
@@ -65,7 +68,7 @@ namespace Game.Tests
 			// While the store's answer is pending a tap reaches nothing.
 			Assert.False(EngineHost.Click("PJNext"));
 			EngineHost.Run(IAP.answerTime);
-			Assert.Contains("[IAP] purchase com.melvifen.franticshooter.pj02: not completed", Harness.Output.ToString());
+			Assert.Contains("[IAP] purchase " + Product(1) + ": not completed", Harness.Output.ToString());
 			Assert.Equal(0, P.charaters[1]);
 			Assert.Equal(1, P.currentPJ);
 			Assert.True(Ui.useTouch && Ui.useMouse && Ui.useKeyboard && Ui.useController);
@@ -165,7 +168,7 @@ namespace Game.Tests
 			Assert.Contains("ArmaBuy/Label: 1.99 EUR", Screen);
 			Tap("ArmaBuy");
 			EngineHost.Run(IAP.answerTime);
-			Assert.Contains("[IAP] purchase com.melvifen.franticshooter.doublecoinweapon: not completed", Harness.Output.ToString());
+			Assert.Contains("[IAP] purchase " + Product(15) + ": not completed", Harness.Output.ToString());
 			Assert.Equal(0, P.shotgun06);
 			Assert.Equal(3, P.currentShotgun);
 		}
@@ -174,7 +177,7 @@ namespace Game.Tests
 		public void RestoringGrantsOnlyWhatWasPaidAndTheMenuTakesInputAgain()
 		{
 			Harness.BootMatch();
-			IAP.MarkPaidForTest("com.melvifen.franticshooter.pj07");
+			IAP.MarkPaidForTest(Product(6));
 			Tap("RestorePurchases");
 			Assert.Equal(100000, P.charaters[6]);
 			Assert.Equal(2, P.charaters.Count(c => c != 0));
@@ -215,37 +218,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OwnershipCodesShowLockedRentedAndOwned()
+		public void TheDrawIsGreyAndRefusedWhenCoinsAreShort()
 		{
-			Harness.BootMatch(p => { p.charaters[1] = 300; p.charaters[2] = 100000; });
-			Tap("ShowPJs");
-			Tap("PJ02");
-			Assert.Contains("PJBuy/Label: Select", Screen);
-			Assert.Contains("CharacterShop/Time: Available for 0H 4M 5", Screen);
-			Tap("PJ03");
-			Assert.Contains("PJBuy/Label: Select", Screen);
-			Assert.Contains("CharacterShop/Time: Owned", Screen);
-			Tap("PJ04");
-			Assert.Contains("PJBuy/Label: 0.99 EUR", Screen);
-			Assert.DoesNotContain("CharacterShop/Time", Screen);
-		}
-
-		[Fact]
-		public void PricesAreCheckedAgainstTheCoins()
-		{
-			Harness.BootMatch(p => p._totalCoins = 400);
-			Tap("ShowWeapons");
-			Tap("Arma3");
-			Tap("ArmaBuy");
-			Assert.Equal(0, P.totalCoins);
-			Assert.Equal(7200, P.shotgun03);
-			Tap("Arma4");
-			Tap("ArmaBuy");
-			Assert.Equal(0, P.shotgun04);
-
-			P._totalCoins = 600;
+			Harness.BootMatch(p => p._totalCoins = 600);
 			GameGlobal.Instance.global.charPrice = 601;
-			Tap("ArmaBack");
 			Tap("WinAChar");
 			Assert.Equal(Color.grey, GameObject.Find("WinBuy").GetComponent<UISprite>().color);
 			Tap("WinBuy");

@@ -28,8 +28,6 @@ namespace UnityEngine
 			ignoredLayers[layer2, layer1] = ignore;
 		}
 
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignoredLayers[layer1, layer2]; }
-
 		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
 		{
 			if (collider1 == null || collider2 == null) return;

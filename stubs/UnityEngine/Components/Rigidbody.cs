@@ -8,7 +8,6 @@ namespace UnityEngine
 		Vector3 velocityValue = Vector3.zero;
 		bool isKinematicValue;
 		bool useGravityValue = true;
-		float massValue = 1f;
 		float dragValue;
 		// Forces gathered since the last step, applied at the next one as Unity does.
 		Vector3 pendingAcceleration = Vector3.zero;
@@ -20,8 +19,6 @@ namespace UnityEngine
 
 		public bool useGravity { get { return useGravityValue; } set { useGravityValue = value; } }
 
-		public float mass { get { return massValue; } set { massValue = value; } }
-
 		public float drag { get { return dragValue; } set { dragValue = value; } }
 
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -31,10 +28,9 @@ namespace UnityEngine
 			if (isKinematicValue) return;
 			switch (mode)
 			{
-				case ForceMode.Force: pendingAcceleration += force / massValue; break;
-				case ForceMode.Acceleration: pendingAcceleration += force; break;
-				case ForceMode.Impulse: pendingVelocityChange += force / massValue; break;
-				case ForceMode.VelocityChange: pendingVelocityChange += force; break;
+				// Every body here weighs 1, so a force is an acceleration and an impulse a change of speed.
+				case ForceMode.Force: case ForceMode.Acceleration: pendingAcceleration += force; break;
+				case ForceMode.Impulse: case ForceMode.VelocityChange: pendingVelocityChange += force; break;
 			}
 		}
 
