@@ -93,12 +93,6 @@ namespace UnityEngine
 		// then finds the overlapping pairs and sends OnTriggerEnter/Stay/Exit(Collider) or OnCollisionEnter/Stay/Exit(Collision) to both sides.
 		internal static void Step(float dt)
 		{
-			var solids = new List<Collider>();
-			foreach (Collider c in Object.FindObjectsOfType<Collider>())
-				if (c.enabled && !c.isTrigger && c.attachedRigidbody == null) solids.Add(c);
-			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
-				if (body) body.Integrate(dt, solids);
-
 			var colliders = new List<Collider>();
 			foreach (Collider c in Object.FindObjectsOfType<Collider>())
 				if (c.enabled) colliders.Add(c);
@@ -106,9 +100,17 @@ namespace UnityEngine
 			var shapes = new PhysicsShape[n];
 			var bounds = new Bounds[n];
 			var bodies = new Rigidbody[n];
+			var solids = new List<Collider>();
 			for (int i = 0; i < n; i++)
 			{
 				bodies[i] = colliders[i].attachedRigidbody;
+				if (bodies[i] == null && !colliders[i].isTrigger) solids.Add(colliders[i]);
+			}
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+				if (body) body.Integrate(dt, solids);
+
+			for (int i = 0; i < n; i++)
+			{
 				shapes[i] = colliders[i].Shape();
 				// A body held against a wall or the floor rests a hair away from it, and still touches it.
 				if (bodies[i] != null && !colliders[i].isTrigger) shapes[i] = shapes[i].Grown(Skin);
