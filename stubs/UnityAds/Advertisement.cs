@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialised; Show plays a video, the app in the background meanwhile, and reports its result after its length.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialised; Show plays a video from the next frame, the app in the background meanwhile, and reports its result after its length.
 using System;
 using System.Collections;
 
@@ -52,12 +52,13 @@ namespace UnityEngine.Advertisements {
 				player = go.AddComponent<VideoPlayer>();
 			}
 			player.playing = true;
-			// A full-screen video sends the app to the background until it ends.
-			EngineHost.Pause(true);
 			player.StartCoroutine(Play(placementId, result, showOptions));
 		}
 
 		static IEnumerator Play(string placementId, ShowResult result, ShowOptions showOptions) {
+			// The full-screen video opens after the caller's frame and keeps the app in the background until it ends.
+			yield return null;
+			EngineHost.Pause(true);
 			yield return new WaitForSecondsRealtime(result == ShowResult.Finished ? videoLength : videoLength / 2);
 			player.playing = false;
 			EngineHost.Pause(false);

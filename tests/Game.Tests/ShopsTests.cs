@@ -83,6 +83,7 @@ namespace Game.Tests
 			Tap("ShowPJs");
 			Tap("PJNext");
 			Tap("PJVideo", Advertisement.videoLength + 0.2f);
+			Assert.Equal(1, P.videoLifetime);
 			Assert.Equal(2, P.currentPJ);
 			Assert.InRange(P.charaters[1], 7199, 7200);
 			Assert.Contains("PJBuy/Label: Selected", Screen);
