@@ -95,7 +95,7 @@ namespace Player
 			return go;
 		}
 
-		/// <summary>Missiles, a swarm that grows each time and the curtain, on its own floor pattern.</summary>
+		/// <summary>Missiles, a swarm of two kinds that grows each time and the curtain, on its own floor pattern.</summary>
 		public static GameObject Boss05()
 		{
 			GameObject go = Chase(Boss("Boss_05", 200f, false), 2f);
@@ -103,6 +103,7 @@ namespace Player
 			GameObject swarm = Off(Prefabs.Child(go, "Swarm"));
 			NewEnemiesOnEnable calls = swarm.AddComponent<NewEnemiesOnEnable>();
 			calls.mEnemyName = "Enemi_MosquitoB";
+			calls.mEnemyName2 = "Enemi_MosquitoA";
 			calls.pairEnemies = new[] { 1, 2, 3 };
 			go.AddComponent<SwitchAttacks>().mAttacks = new[] { Attack(Missiles(go), 5f), Attack(swarm, 3f), Attack(Curtain(go), 6f) };
 			return go;

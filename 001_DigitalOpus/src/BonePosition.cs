@@ -41,6 +41,12 @@ public class BonePosition : MonoBehaviour {
 		PJGUIManager.instance.SelectedPJ+=OnSelectedPJ;
 	}
 	
+	void OnDestroy ()
+	{
+		if (PJGUIManager.instance)
+			PJGUIManager.instance.SelectedPJ-=OnSelectedPJ;
+	}
+	
 	void OnSelectedPJ (int pjSelected)
 	{
 		FindBone(pjSelected);

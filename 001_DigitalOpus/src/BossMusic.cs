@@ -17,7 +17,8 @@ public class BossMusic : MonoBehaviour {
 	}
 
 	void OnEnable () {
-				// On first enable this runs before Start, so _id is still -1 here.
+				// On first enable this runs before Start, so the id is looked up here too.
+				Start();
 				PixelSound.FireEvent("bossmusic", transform.position, _id );
 				mEnemy	=	GetComponent<Enemy> ();
 				mEnemy.OnEnemyDied		 +=	Died;

@@ -29,6 +29,8 @@ public class BulletVolumen : Bullet {
         {
             running = false;
             UnShow();
+            // The wall stops the shot, so nothing behind it is hit.
+            return;
         }
         // Triggers are included for enemies, unlike the wall check, so trigger colliders on
         // enemies also count as hits.

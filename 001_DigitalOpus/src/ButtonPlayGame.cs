@@ -6,15 +6,14 @@ using UnityEngine;
 public class ButtonPlayGame : MonoBehaviour 
 {
 	/// <summary>
-	/// Holding Submit while this button is hovered calls OnClick once per frame until Submit is
-	/// released.
+	/// Pressing Submit while this button is hovered calls OnClick once; holding it does not repeat.
 	/// </summary>
 	void Update()
 	{
 		//if HUD is hovered, click if it's getting Submit from the keyboard
 		if (UICamera.hoveredObject==this.gameObject)
 		{
-			if (Input.GetButton("Submit"))
+			if (Input.GetButtonDown("Submit"))
 			{
 				OnClick();
 			}	

@@ -145,9 +145,9 @@ public class CharControlller : MonoBehaviour {
 			
 		}
 		
-		// Touch or swipe direction is used only when joystick mode is off and no axis is held. It
-		// moves faster, at speed + 3.
-		if(moveDirection == Vector3.zero && GameGlobal.Instance.gameProgress.useJoystick == 0)
+		// Touch or swipe direction is used only when joystick mode is off (or there is no global
+		// object) and no axis is held. It moves faster, at speed + 3.
+		if(moveDirection == Vector3.zero && (GameGlobal.Instance == null || GameGlobal.Instance.gameProgress.useJoystick == 0))
 		{
 			
 			Vector3 temp = mInput.direction;

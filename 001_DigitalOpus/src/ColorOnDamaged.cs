@@ -21,6 +21,8 @@ public class ColorOnDamaged : MonoBehaviour
 		{
 			mRender = GetComponent<Renderer>();
 		}
+		// The colour each red flash fades back to.
+		currentColor = mRender.material.GetColor("_Color");
 	}
 
 	void OnEnable()

@@ -10,6 +10,8 @@ public class DestroyOnSafeTrigger : MonoBehaviour
 	
 	void OnEnable()
 	{
+		// Each activation waits its own two seconds.
+		mTime = 0f;
 		StartCoroutine(mUpdate());
 	}
 	

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Turns random patterns off and starts its special pattern while its Enemy is enabled; when that
-/// Enemy dies, it turns random patterns off.
+/// Enemy dies, it turns random patterns back on.
 /// </summary>
 public class DynamicScenePattern : MonoBehaviour {
 
@@ -32,6 +32,6 @@ public class DynamicScenePattern : MonoBehaviour {
 
 	void Died(Enemy mEnemy)
 	{
-		mDynamicScene.DesactivePatterns();
+		mDynamicScene.ActivePatterns();
 	}
 }

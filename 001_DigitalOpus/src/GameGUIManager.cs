@@ -87,6 +87,11 @@ public class GameGUIManager : MonoBehaviour {
     }
  
     void OnDisable() {
+        // The main camera may be gone already when the scenes are unloaded.
+        if (Camera.main) {
+            Camera.main.GetComponent<AdjustFOV>().OnOrientationChange -= OnOrientationChange;
+            Camera.main.GetComponent<AdjustFOV>().OnResolutionChange -= OnResolutionChange;
+        }
     }
 	
 	// Update is called once per frame

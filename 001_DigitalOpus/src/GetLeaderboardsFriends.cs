@@ -323,10 +323,9 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 
 		if (_myFBFriends!=null && myFriends!=null)
 		{
-			// Total size is one less than both lists together, because the local player's
-			// game-service entry is skipped. If no entry matches me, the last item is dropped by
-			// the bounds check.
-			CustomFriend[] addElements = new CustomFriend[_myFBFriends.Length+_myFriends.Length-1];
+			// Sized for both lists together; the local player's game-service entry is skipped, and
+			// the array is cut to the entries added.
+			CustomFriend[] addElements = new CustomFriend[_myFBFriends.Length+_myFriends.Length];
 			
 			int co=0;
 			foreach (CustomFriend cf in _myFriends) 
@@ -339,6 +338,7 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 			{
 				if (co<addElements.Length) addElements[co++] = cf;
 			}
+			Array.Resize(ref addElements, co);
 			
 			Array.Sort<GetLeaderboardsFriends.CustomFriend>
 			(           
@@ -380,6 +380,10 @@ public class GetLeaderboardsFriends : MonoBehaviour {
     void OnScoresComplete( string error, object result )
 	{
 		Debug.Log( "Facebook >> OnFriendsScoresCompletes >> result: " + result );
+		if( error != null )
+		{
+			return;
+		}
 		IDictionary dict = result as IDictionary;
 		IList data = dict["data"] as IList;
 		
@@ -473,7 +477,8 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 		}
 		
 		if (userCount==-1) meFB.photo = www.texture;
-		else myFBFriends[userCount].photo = www.texture;
+		// FacebookLogOut may have cleared the list while the avatar was downloading.
+		else if (myFBFriends != null) myFBFriends[userCount].photo = www.texture;
 
 		ShowFriends();       	
 	}				

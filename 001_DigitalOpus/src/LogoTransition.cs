@@ -61,7 +61,12 @@ public class LogoTransition : MonoBehaviour
 			// Nearly stops the game under the logo; the timers below use unscaled time so they
 			// still run.
 			Time.timeScale = 0.001f;
-			base.StartCoroutine(this.StopPanel());
+			// One coroutine waiting behind the running one is enough: it shows the panel again
+			// once that one ends, while two waiting would never see the count drop to 1.
+			if (this.stopPannel < 2)
+			{
+				base.StartCoroutine(this.StopPanel());
+			}
 		}
 		else
 		{

@@ -12,10 +12,18 @@ public class LookAround : MonoBehaviour
 
 	public bool isRandom;
 
+	// The speed set in the scene, which each random enable scales afresh.
+	private float startSpeed;
+
 	private float currentEuler;
 
 	private void Start()
 	{
+	}
+
+	private void Awake()
+	{
+		this.startSpeed = this.speed;
 	}
 
 	private void OnEnable()
@@ -24,13 +32,13 @@ public class LookAround : MonoBehaviour
 		{
 			if (UnityEngine.Random.value > 0.5f)
 			{
-				// Scales speed by a random factor up to 2, with a random sign; since it
-				// multiplies, each new enable compounds the change.
-				this.speed *= UnityEngine.Random.value * 2f;
+				// Scales the scene's speed by a random factor up to 2, with a random sign;
+				// each new enable starts again from the scene's speed.
+				this.speed = this.startSpeed * UnityEngine.Random.value * 2f;
 			}
 			else
 			{
-				this.speed *= UnityEngine.Random.value * -2f;
+				this.speed = this.startSpeed * UnityEngine.Random.value * -2f;
 			}
 		}
 	}

@@ -23,9 +23,13 @@ public class LookBossMini_03 : MonoBehaviour
 		// The cross product with up turns the motion a quarter turn, so the object faces sideways
 		// to its path.
 		vector = Vector3.Cross(vector, Vector3.up);
-		Quaternion b = Quaternion.LookRotation(vector, Vector3.up);
-		// Eases toward the new facing instead of snapping.
-		base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, Time.deltaTime * 5f);
+		// Standing still gives no direction, so the facing is kept.
+		if (vector != Vector3.zero)
+		{
+			Quaternion b = Quaternion.LookRotation(vector, Vector3.up);
+			// Eases toward the new facing instead of snapping.
+			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, Time.deltaTime * 5f);
+		}
 		this.lastPos = base.transform.position;
 	}
 }

@@ -14,7 +14,8 @@ public class MiniBossMusic : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		// OnEnable runs before Start, so the first enable may fire with _id still 0.
+		// OnEnable runs before Start, so the id is looked up here too.
+		Start();
 		PixelSound.FireEvent("minibossmusic", transform.position, _id);
 
 				

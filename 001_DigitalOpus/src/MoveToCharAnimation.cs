@@ -35,7 +35,13 @@ public class MoveToCharAnimation : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		// OnEnable can run before Start, so the lookup is repeated here.
+		// OnEnable can run before Start, so the lookups are repeated here.
+		if (mAnim == null){
+			mAnim = GetComponent<Animation>();
+		}
+		if (mAnim == null){
+			mAnim = GetComponentInChildren<Animation>();
+		}
 		if(mMoveToChar == null)
 		{
 			mMoveToChar = GetComponent<MoveToChar>();

@@ -8,6 +8,8 @@ public class MoveToCharSound : MonoBehaviour {
 	MoveToChar.ZombieAnimState mAnimState;
 	public float repeatTime = 0.25f;
     int _id;
+	// Counts attack loops, so a loop left from an earlier attack stops when a new one starts.
+	int attackLoop;
 
 	// Use this for initialization
 	void Start () {
@@ -25,6 +27,8 @@ public class MoveToCharSound : MonoBehaviour {
 	}
 	
 	void OnEnable(){
+		// OnEnable runs before Start, so the audio id is looked up here too.
+		Start();
 		if(mMoveToChar == null)
 		{
 			mMoveToChar = GetComponent<MoveToChar>();
@@ -61,15 +65,17 @@ public class MoveToCharSound : MonoBehaviour {
 		}
 		
 		if(animState == MoveToChar.ZombieAnimState.Attack){ 
-			// Each switch into attack starts a new loop.
+			// Each switch into attack starts a new loop and ends any earlier one.
+			attackLoop++;
 			StartCoroutine(AtackSound());
 		}
 	}
 
 	IEnumerator AtackSound(){
 		
-		// Repeats every repeatTime seconds while attacking.
-		while(transform != null && mAnimState == MoveToChar.ZombieAnimState.Attack){
+		// Repeats every repeatTime seconds while attacking, until a newer loop starts.
+		int _attackLoop = attackLoop;
+		while(transform != null && mAnimState == MoveToChar.ZombieAnimState.Attack && _attackLoop == attackLoop){
             PixelSound.FireEvent(eventNameAtack, transform.position, _id);
 			yield return new WaitForSeconds(repeatTime);
 		

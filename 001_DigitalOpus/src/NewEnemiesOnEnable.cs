@@ -32,8 +32,9 @@ public class NewEnemiesOnEnable : MonoBehaviour {
 
 	
 		// Each step spawns a pair: one just ahead and one 50 units ahead, spread sideways 4 units
-		// apart from -12 (i=0 at -12, i=3 at 0).
-		for (int i = 0; i < pairEnemies[numEnables]; i++)
+		// apart from -12 (i=0 at -12, i=3 at 0). The count is read before OnEnable moves numEnables on.
+		int numPairs = pairEnemies[numEnables];
+		for (int i = 0; i < numPairs; i++)
 		{
 			yield return null;
 
@@ -48,7 +49,7 @@ public class NewEnemiesOnEnable : MonoBehaviour {
 			Sector.instance.CreatedManualEnemy(newEnemy);
 			
 			
-			newObjectEnemy = PoolEnemies.instance.PoolEnemy(mEnemyName);
+			newObjectEnemy = PoolEnemies.instance.PoolEnemy(mEnemyName2);
 			newEnemy = newObjectEnemy.GetComponent<Enemy>();
 			newEnemy.transform.position = transform.position + (transform.forward*50) + (transform.right*((i*4) - 12));
 			

@@ -38,6 +38,8 @@ public class RepositionY : MonoBehaviour {
 	/// Starts every activation at height 30, clamped to the play area.
 	/// </summary>
 	void OnEnable() {
+		// OnEnable runs before Start, so the audio id is looked up here too.
+		Start();
 
 		Vector3 mPos = transform.position;
 		mPos.x = Mathf.Clamp(mPos.x, -18, 18);

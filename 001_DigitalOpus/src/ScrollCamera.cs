@@ -24,12 +24,14 @@ public class ScrollCamera : MonoBehaviour {
 
 
 	void OnEnable(){
-		// Subscribes on every enable with no matching unsubscribe, so each enable adds another
-		// handler.
-		GetComponentInParent<PJGUIManager>().UpdateInfo += OnUpdateInfo;
+		// Subscribes on every enable and unsubscribes on disable, so one handler is attached at a
+		// time.
+		mPJGUIManager = GetComponentInParent<PJGUIManager>();
+		mPJGUIManager.UpdateInfo += OnUpdateInfo;
 	}
 
 	void OnDisable(){
+		mPJGUIManager.UpdateInfo -= OnUpdateInfo;
 	}
 	void OnUpdateInfo (){
 		// The target is -10 per character index with a 0.5 offset; index 2 gives -20.5.

@@ -311,8 +311,8 @@ public class Sector : MonoBehaviour {
 		seedNumber++;
 
 		// Reseeding from the clock replaces the global Unity random state every time this is
-		// called.
-		Random.seed = (int)System.DateTime.Now.Ticks;
+		// called; the count keeps calls within one clock tick apart.
+		Random.seed = (int)System.DateTime.Now.Ticks + seedNumber;
 
 		// Fisher-Yates: swaps each position with a random one at or below it.
 		for (int i = arr.Length - 1; i > 0; i--)

@@ -10,7 +10,7 @@ public class ShowCoins : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Subscribes on every enable without unsubscribing, so re-enabling adds more handlers.
+	/// Subscribes on every enable and unsubscribes on disable.
 	/// </summary>
 	void OnEnable (){
 		mLabel = GetComponent<UILabel>();
@@ -22,6 +22,7 @@ public class ShowCoins : MonoBehaviour {
 	}
 
 	void OnDisable(){
+		GameManager.instance.CoinsChanged -= OnCoinsChanged;
 	}
 
 	void OnCoinsChanged (int coins){

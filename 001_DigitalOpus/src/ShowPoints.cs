@@ -23,6 +23,7 @@ public class ShowPoints : MonoBehaviour {
 	}
 	
 	void OnDisable(){
+		GameManager.instance.PointsChanged  -= OnPointsChanged;
 	}
 	
 	/// <summary>

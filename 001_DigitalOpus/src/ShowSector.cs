@@ -3,11 +3,17 @@ using UnityEngine;
 public class ShowSector : MonoBehaviour {
 
 	void OnEnable(){
-		
+		// Taken off first so a re-enable adds no second handler; it stays on while hidden, so the
+		// label is up to date when shown again.
+		Sector.instance.NewCrowd -= OnNewCrowd;
 		Sector.instance.NewCrowd += OnNewCrowd;
 	}
 	
 	void OnDisable(){
+	}
+
+	void OnDestroy(){
+		Sector.instance.NewCrowd -= OnNewCrowd;
 	}
 	
 	/// <summary>

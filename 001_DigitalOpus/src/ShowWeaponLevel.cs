@@ -19,6 +19,7 @@ public class ShowWeaponLevel : MonoBehaviour {
 	}
 	
 	void OnDisable(){
+		GameManager.instance.OnWeaponLevelChanged -= WeaponLevelChanged;
 	}
 	
 	void WeaponLevelChanged ( int level ){

@@ -30,6 +30,7 @@ public class ShowWeaponLevelUp : MonoBehaviour {
 	}
 	
 	void OnDisable(){
+		GameManager.instance.OnWeaponLevelChanged -= WeaponLevelChanged;
 	}
 	
 	void WeaponLevelChanged ( int level ){

@@ -22,6 +22,7 @@ public class ShowWeaponXP : MonoBehaviour {
 	}
 	
 	void OnDisable(){
+		GameManager.instance.OnWeaponXPChanged -= WeaponXPChanged;
 	}
 	
 	void WeaponXPChanged ( int amount ){

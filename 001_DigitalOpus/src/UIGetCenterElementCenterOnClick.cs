@@ -8,13 +8,13 @@ public class UIGetCenterElementCenterOnClick : MonoBehaviour
 	public void OnClick () {
 		UIGetCenterElement getCenter = GetComponentInParent<UIGetCenterElement>();
 		UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
-		// The centering helper is optional; the spring below runs on its own.
-		if (getCenter != null && getCenter.enabled)
+		// The centering helper, when there is one, does the centering (or nothing while disabled);
+		// the spring below runs only without it.
+		if (getCenter != null)
 		{
-			getCenter.CenterOn(transform);
+			if (getCenter.enabled) getCenter.CenterOn(transform);
 		}
-
-		if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
+		else if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
 		{
 			UIScrollView sv = panel.GetComponent<UIScrollView>();
 

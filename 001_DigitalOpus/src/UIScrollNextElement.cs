@@ -20,7 +20,7 @@ public class UIScrollNextElement : MonoBehaviour {
 	/// <summary>
 	/// yValue holds the last drag delta, so the direction of the final drag frame decides which
 	/// list runs on release: positive y runs downClick, negative runs upClick, and zero runs
-	/// neither.
+	/// neither. It is cleared on release, so a later tap with no drag runs neither.
 	/// </summary>
 	void OnPress(bool pressed){
 		if(!pressed){
@@ -32,6 +32,7 @@ public class UIScrollNextElement : MonoBehaviour {
 				Debug.Log ("down");
 				EventDelegate.Execute(upClick);
 			}
+			yValue = 0;
 		}
 	}
 

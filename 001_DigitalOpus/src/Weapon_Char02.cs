@@ -123,6 +123,12 @@ protected override void Start()
 
 	// Saved before WeaponUpgrade because every later rescale is worked out from this value.
 	initLocalScale = mBullets[0].transform.localScale;
+	// The levels below the current one come first, from 1 as in GameManager.InGame, so a weapon
+	// that starts mid-match also gets their effects.
+	for(int i=1; i<GameManager.instance.weaponLevel; i++)
+		{
+		WeaponUpgrade(i);
+		}
 	WeaponUpgrade(GameManager.instance.weaponLevel);
 	charController = CharControlller.instance;
 	}

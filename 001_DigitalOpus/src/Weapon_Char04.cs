@@ -91,6 +91,11 @@ public class Weapon_Char04 : Weapon {
 		// Base scale is read before the upgrade runs, so every level scales from the original
 		// size, not from an already scaled one.
 		initLocalScale = mBullets[0].transform.localScale;
+		// The levels below the current one come first, from 1 as in GameManager.InGame, so a
+		// weapon that starts mid-match also gets their effects.
+		for(int i = 1; i < GameManager.instance.weaponLevel; i++){
+			WeaponUpgrade(i);
+		}
 		WeaponUpgrade(GameManager.instance.weaponLevel);
 		charController = CharControlller.instance;
 	}

@@ -94,6 +94,11 @@ public class Weapon_Char05 : Weapon {
 		
 		// Scale is stored before upgrading so each level scales from the original.
 		initLocalScale = mBullets[0].transform.localScale;
+		// The levels below the current one come first, from 1 as in GameManager.InGame, so a
+		// weapon that starts mid-match also gets their effects.
+		for(int i = 1; i < GameManager.instance.weaponLevel; i++){
+			WeaponUpgrade(i);
+		}
 		WeaponUpgrade(GameManager.instance.weaponLevel);
 		charController = CharControlller.instance;
 	}

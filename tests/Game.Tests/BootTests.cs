@@ -80,6 +80,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ThreeQuickTripsToTheBackgroundEachShowTheLogoThenTheMenuPlaysOn()
+		{
+			Harness.BootMatch();
+			LogoTransition logo = UnityEngine.Object.FindObjectOfType<LogoTransition>();
+			for (int i = 0; i < 3; i++)
+			{
+				EngineHost.Pause(true);
+				EngineHost.Step();
+				Assert.True(logo.mPanel.enabled);
+				EngineHost.Pause(false);
+				EngineHost.Run(0.1f);
+			}
+			EngineHost.Run(3f);
+			Assert.False(logo.mPanel.enabled);
+			Assert.Equal(1f, Time.timeScale);
+		}
+
+		[Fact]
 		public void RentalsCountDownEachSecondAndExpiredOnesFallBackToTheFirst()
 		{
 			Harness.Boot(Harness.NewSave());

@@ -141,6 +141,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Boss05CallsOnePairOfTwoKindsAtFirstAndItsDeathBringsBackTheRandomFloor()
+		{
+			Enemy boss = Spawn("Boss_05", new Vector3(10f, 1.5f, 10f));
+			Hero.isTuto = true;
+			GameObject swarm = boss.transform.Find("Swarm").gameObject;
+			for (int i = 0; i < 60 * 20 && !swarm.activeSelf; i++) EngineHost.Step();
+			EngineHost.Run(0.55f);
+			Assert.Equal(new[] { "Enemi_MosquitoA(Clone)", "Enemi_MosquitoB(Clone)" }, Sector.currentEnemies.Where(e => e != boss).Select(e => e.name).OrderBy(n => n));
+
+			boss.Damage(1000f);
+			bool towers = false;
+			for (int i = 0; i < 60 * 12 && !towers; i++)
+			{
+				EngineHost.Step();
+				towers = Object.FindObjectsOfType<DynamicCube_hueco>().Any(t => t.torre.activeSelf);
+			}
+			Assert.True(towers);
+		}
+
+		[Fact]
 		public void AttacksTakeTurnsOnTheirTimes()
 		{
 			Enemy boss04 = Spawn("Boss_04", new Vector3(10f, 1.5f, 10f));

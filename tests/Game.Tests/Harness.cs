@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -38,6 +40,13 @@ namespace Game.Tests
 			Progress.myProgress.tutorialDone = 1;
 			if (setup != null) setup(Progress.myProgress);
 			for (int i = 0; i < 900 && (SceneManager.sceneCount < 2 || GameGlobal.Instance.global.can_play == 0); i++) EngineHost.Step();
+		}
+
+		/// <summary>How many scripts of type T listen to the owner's event (or delegate field) of that name.</summary>
+		public static int Listeners<T>(object owner, string name)
+		{
+			var handlers = (Delegate)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+			return handlers == null ? 0 : handlers.GetInvocationList().Count(h => h.Target is T);
 		}
 
 		/// <summary>The play button: the match goes InGame and the first crowd comes a second later.</summary>

@@ -174,9 +174,9 @@ namespace Game.Tests
 			List<string> rows = Rows();
 			Assert.Equal("FacebookLogOut(Clone)", rows.Last());
 			rows.RemoveAt(rows.Count - 1);
-			// A row a Facebook score, the board's "Me" row in the place of the last one loaded.
+			// A row a Facebook score, none left out, and the board's "Me" row.
 			string loaded = Out.Split('\n').Last(l => l.StartsWith("[Facebook] graph GET YOUR_FACEBOOK_APP_ID/scores"));
-			Assert.Equal(loaded.Split(' ')[4], rows.Count.ToString());
+			Assert.Equal(int.Parse(loaded.Split(' ')[4]) + 1, rows.Count);
 			List<int> points = rows.Select(r => int.Parse(r.Split(' ').Last())).ToList();
 			Assert.Equal(points.OrderByDescending(p => p), points);
 			Assert.Equal(new[] { "SomeFriendMe(Clone) Cid " + P.maxPoints }, rows.Where(r => r.StartsWith("SomeFriendMe")));

@@ -193,6 +193,19 @@ namespace Game.Tests
 				EngineHost.SetOrientation(DeviceOrientation.LandscapeRight);
 				EngineHost.Run(0.5f);
 				Assert.Contains("InGame/Landscape/Points", Player.Program.Screen());
+				// Only the shown layout's scripts listen, however often the layout has switched; the sector labels of both
+				// listen once each, so the hidden one is up to date when shown.
+				GameManager game = GameManager.instance;
+				Assert.Equal(new[] { 1, 1, 1, 1, 1, 2 }, new[]
+				{
+					Harness.Listeners<ShowCoins>(game, "CoinsChanged"), Harness.Listeners<ShowPoints>(game, "PointsChanged"),
+					Harness.Listeners<ShowWeaponLevel>(game, "OnWeaponLevelChanged"), Harness.Listeners<ShowWeaponLevelUp>(game, "OnWeaponLevelChanged"),
+					Harness.Listeners<ShowWeaponXP>(game, "OnWeaponXPChanged"), Harness.Listeners<ShowSector>(Sector.instance, "NewCrowd"),
+				});
+				EngineHost.Run(1f);
+				EngineHost.SetOrientation(DeviceOrientation.Portrait);
+				EngineHost.Run(0.5f);
+				Assert.Contains("InGame/Portrait/Sector: Crowd EASY", Player.Program.Screen());
 			}
 			finally { EngineHost.SetScreen(1920, 1080); }
 		}
@@ -209,6 +222,12 @@ namespace Game.Tests
 			Assert.Contains("[MasterAudio] event enemyimpact (id " + enemy.GetComponent<MasterAudioID>().ma_ID + ")", Harness.Output.ToString());
 			Pick(PoolEnemies.instance.PoolCoin());
 			Assert.Contains("[MasterAudio] event coinpick (id " + Hero.GetComponent<MasterAudioID>().ma_ID + ")", Harness.Output.ToString());
+			// A boss's music and drop sound, the first time it comes in.
+			GameObject boss = PoolEnemies.instance.PoolEnemy("BossMini_02");
+			boss.SetActive(true);
+			int id = boss.GetComponent<MasterAudioID>().ma_ID;
+			Assert.Contains("[MasterAudio] event minibossmusic (id " + id + ")", Harness.Output.ToString());
+			Assert.Contains("[MasterAudio] event bossdrop (id " + id + ")", Harness.Output.ToString());
 		}
 	}
 

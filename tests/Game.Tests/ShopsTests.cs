@@ -42,6 +42,12 @@ namespace Game.Tests
 			Tap("PJPrevious");
 			Tap("PJPrevious");
 			Assert.Contains("CharacterShop/Title: Alien", Screen);
+			// The carousel's own centring moves it, and its camera follows once however often the screen opens.
+			UIGetCenterElement centre = PJGUIManager.instance.mCenterChild;
+			Assert.Equal(centre.springStrength, centre.transform.parent.GetComponent<SpringPanel>().strength);
+			Tap("PJBack");
+			Tap("ShowPJs");
+			Assert.Equal(1, Harness.Listeners<ScrollCamera>(PJGUIManager.instance, "UpdateInfo"));
 		}
 
 		[Fact]
@@ -150,6 +156,24 @@ namespace Game.Tests
 			Assert.True(Hero("Weapon02").activeSelf);
 			Assert.False(Hero("Weapon01").activeSelf);
 			Assert.Equal(0, ViewPresenterManageScreens.instance.currentScreen);
+		}
+
+		[Fact]
+		public void AGunChosenAfterAMatchHasEveryLevelTheHeroReached()
+		{
+			Harness.BootMatch(p => { p.premioNotifTime = 3000; p.shotgun02 = 7200; for (int i = 0; i < 15; i++) p.charaters[i] = 300; });
+			Harness.StartMatch();
+			for (int i = 0; i < 15; i++) GameManager.instance.AddWeaponXP();
+			DeathTests.Die();
+			Random.InitState(5);
+			EngineHost.Click("NoContinue");
+			Tap("TryWeapons");
+			Tap("Arma2");
+			Tap("ArmaBuy");
+			// Level 4: the side guns of level 3 and the bullets of level 4.
+			Weapon_Char02 gun = Hero("Weapon02").GetComponent<Weapon_Char02>();
+			Assert.True(gun.weapon01_amplio.gameObject.activeSelf && gun.weapon02_amplio.gameObject.activeSelf);
+			Assert.Equal((4, 12f), (GameManager.instance.weaponLevel, gun.mBullets[0].damage));
 		}
 
 		[Fact]

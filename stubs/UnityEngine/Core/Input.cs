@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
-		public static bool GetButton(string buttonName) { return held.Contains(buttonName); }
+		public static bool GetButtonDown(string buttonName) { return down.Contains(buttonName); }
 		public static bool anyKey { get { return held.Count > 0 || mouseHeld; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
