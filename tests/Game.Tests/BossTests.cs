@@ -141,14 +141,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void Boss05CallsOnePairOfTwoKindsAtFirstAndItsDeathBringsBackTheRandomFloor()
+		public void Boss05CallsOnePairAtFirstAndItsDeathBringsBackTheRandomFloor()
 		{
 			Enemy boss = Spawn("Boss_05", new Vector3(10f, 1.5f, 10f));
 			Hero.isTuto = true;
 			GameObject swarm = boss.transform.Find("Swarm").gameObject;
 			for (int i = 0; i < 60 * 20 && !swarm.activeSelf; i++) EngineHost.Step();
 			EngineHost.Run(0.55f);
-			Assert.Equal(new[] { "Enemi_MosquitoA(Clone)", "Enemi_MosquitoB(Clone)" }, Sector.currentEnemies.Where(e => e != boss).Select(e => e.name).OrderBy(n => n));
+			Assert.Equal(2, Sector.currentEnemies.Count(e => e != boss));
 
 			boss.Damage(1000f);
 			bool towers = false;

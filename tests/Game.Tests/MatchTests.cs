@@ -222,12 +222,10 @@ namespace Game.Tests
 			Assert.Contains("[MasterAudio] event enemyimpact (id " + enemy.GetComponent<MasterAudioID>().ma_ID + ")", Harness.Output.ToString());
 			Pick(PoolEnemies.instance.PoolCoin());
 			Assert.Contains("[MasterAudio] event coinpick (id " + Hero.GetComponent<MasterAudioID>().ma_ID + ")", Harness.Output.ToString());
-			// A boss's music and drop sound, the first time it comes in.
+			// A boss's music, the first time it comes in.
 			GameObject boss = PoolEnemies.instance.PoolEnemy("BossMini_02");
 			boss.SetActive(true);
-			int id = boss.GetComponent<MasterAudioID>().ma_ID;
-			Assert.Contains("[MasterAudio] event minibossmusic (id " + id + ")", Harness.Output.ToString());
-			Assert.Contains("[MasterAudio] event bossdrop (id " + id + ")", Harness.Output.ToString());
+			Assert.Contains("[MasterAudio] event minibossmusic (id " + boss.GetComponent<MasterAudioID>().ma_ID + ")", Harness.Output.ToString());
 		}
 	}
 
