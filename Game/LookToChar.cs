@@ -15,32 +15,32 @@ public class LookToChar : MonoBehaviour
 
 	private void Start()
 	{
-		this.mCharTransform = CharControlller.instance.transform;
-		this.mRigidbody = base.GetComponent<Rigidbody>();
+		mCharTransform = CharControlller.instance.transform;
+		mRigidbody = GetComponent<Rigidbody>();
 	}
 
 	private void LateUpdate()
 	{
 		// Objects without a Rigidbody turn here after animation; those with one turn in
 		// FixedUpdate.
-		if (this.look && this.mRigidbody == null)
+		if (look && mRigidbody == null)
 		{
-			Vector3 vector = this.mCharTransform.position - base.transform.position;
+			Vector3 direction = mCharTransform.position - transform.position;
 			// Dropping y keeps the object upright whatever the height difference.
-			vector.y = 0f;
+			direction.y = 0f;
 			// LookRotation needs a non-zero direction, so nothing turns when the character stands
 			// right above.
-			if (vector != Vector3.zero)
+			if (direction != Vector3.zero)
 			{
-				if (this.mRigidbody == null)
+				if (mRigidbody == null)
 				{
 					// With the default speed 100 the blend factor is already 1 at normal frame
 					// rates, so the turn is nearly instant.
-					base.transform.rotation = Quaternion.Lerp(base.transform.rotation, Quaternion.LookRotation(vector, Vector3.up), this.speed * Time.deltaTime);
+					transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(direction, Vector3.up), speed * Time.deltaTime);
 				}
 				else
 				{
-					this.mRigidbody.rotation = Quaternion.Lerp(base.transform.rotation, Quaternion.LookRotation(vector, Vector3.up), this.speed * Time.deltaTime);
+					mRigidbody.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(direction, Vector3.up), speed * Time.deltaTime);
 				}
 			}
 		}
@@ -48,19 +48,19 @@ public class LookToChar : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		if (this.look && this.mRigidbody != null)
+		if (look && mRigidbody != null)
 		{
-			Vector3 vector = this.mCharTransform.position - base.transform.position;
-			vector.y = 0f;
-			if (vector != Vector3.zero)
+			Vector3 direction = mCharTransform.position - transform.position;
+			direction.y = 0f;
+			if (direction != Vector3.zero)
 			{
-				if (this.mRigidbody == null)
+				if (mRigidbody == null)
 				{
-					base.transform.rotation = Quaternion.Lerp(base.transform.rotation, Quaternion.LookRotation(vector, Vector3.up), this.speed * Time.deltaTime);
+					transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(direction, Vector3.up), speed * Time.deltaTime);
 				}
 				else
 				{
-					this.mRigidbody.rotation = Quaternion.Lerp(base.transform.rotation, Quaternion.LookRotation(vector, Vector3.up), this.speed * Time.deltaTime);
+					mRigidbody.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(direction, Vector3.up), speed * Time.deltaTime);
 				}
 			}
 		}

@@ -17,11 +17,11 @@ public class LookToPoint : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.look)
+		if (look)
 		{
-			Vector3 vector = this.mPoint.position - base.transform.position;
-			vector.y = 0f;
-			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, Quaternion.LookRotation(vector, Vector3.up), this.speed * Time.deltaTime);
+			Vector3 direction = mPoint.position - transform.position;
+			direction.y = 0f;
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(direction, Vector3.up), speed * Time.deltaTime);
 		}
 	}
 }
