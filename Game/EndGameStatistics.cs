@@ -45,10 +45,10 @@ public class EndGameStatistics : MonoBehaviour
         if (mState == GameManager.GameState.EndGame)
         {
             GameManager myGameManager;
-            string char100;
-            string char101;
-            string char102;
-            string char103;
+            string pointsRange;
+            string highScoreRange;
+            string totalCoinsRange;
+            string currentCoinsRange;
             string textContinue;
             string strDificult;
             string strPJ;
@@ -94,257 +94,257 @@ public class EndGameStatistics : MonoBehaviour
 
             //CURRENT POINTS
 
-            char100 = "_0-50";
+            pointsRange = "_0-50";
             // Ranges include their upper bound: 50 gives "AA_0-50" and 51 gives "AB_50-100". The
             // letter prefix keeps the labels in numeric order when sorted as text.
             if (myGameManager.currentPoints >= 0 && myGameManager.currentPoints <= 50)
             {
-                char100 = "AA_0-50";
+                pointsRange = "AA_0-50";
             }
             else if (myGameManager.currentPoints > 50 && myGameManager.currentPoints <= 100)
             {
-                char100 = "AB_50-100";
+                pointsRange = "AB_50-100";
             }
             else if (myGameManager.currentPoints > 100 && myGameManager.currentPoints <= 200)
             {
-                char100 = "AC_100-200";
+                pointsRange = "AC_100-200";
             }
             else if (myGameManager.currentPoints > 200 && myGameManager.currentPoints <= 300)
             {
-                char100 = "AD_200-300";
+                pointsRange = "AD_200-300";
             }
             else if (myGameManager.currentPoints > 300 && myGameManager.currentPoints <= 400)
             {
-                char100 = "AE_300-400";
+                pointsRange = "AE_300-400";
             }
             else if (myGameManager.currentPoints > 400 && myGameManager.currentPoints <= 500)
             {
-                char100 = "AF_400-500";
+                pointsRange = "AF_400-500";
             }
             else if (myGameManager.currentPoints > 500 && myGameManager.currentPoints <= 1000)
             {
-                char100 = "AG_500-1000";
+                pointsRange = "AG_500-1000";
             }
             else if (myGameManager.currentPoints > 1000 && myGameManager.currentPoints <= 2000)
             {
-                char100 = "AH_1000-2000";
+                pointsRange = "AH_1000-2000";
             }
             else if (myGameManager.currentPoints > 2000 && myGameManager.currentPoints <= 5000)
             {
-                char100 = "AI_2000-5000";
+                pointsRange = "AI_2000-5000";
             }
             else if (myGameManager.currentPoints > 5000 && myGameManager.currentPoints <= 10000)
             {
-                char100 = "AJ_5000-10000";
+                pointsRange = "AJ_5000-10000";
             }
             else if (myGameManager.currentPoints > 10000 && myGameManager.currentPoints <= 15000)
             {
-                char100 = "AK_10000-15000";
+                pointsRange = "AK_10000-15000";
             }
             else if (myGameManager.currentPoints > 15000 && myGameManager.currentPoints <= 30000)
             {
-                char100 = "AL_15000-30000";
+                pointsRange = "AL_15000-30000";
             }
             else if (myGameManager.currentPoints > 30000 && myGameManager.currentPoints <= 50000)
             {
-                char100 = "AM_30000-50000";
+                pointsRange = "AM_30000-50000";
             }
             else if (myGameManager.currentPoints > 50000 && myGameManager.currentPoints <= 100000)
             {
-                char100 = "AN_50000-100000";
+                pointsRange = "AN_50000-100000";
             }
             else
             {
                 // Everything above 100000 lands here, including values over 200000, despite the
                 // label.
-                char100 = "AO_100000-200000";
+                pointsRange = "AO_100000-200000";
             }
             // Same ranges as above, applied to the stored best score.
-            char101 = "_0-50";
+            highScoreRange = "_0-50";
             if (GameGlobal.Instance.gameProgress.myProgress.maxPoints >= 0 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 50)
             {
-                char101 = "AA_0-50";
+                highScoreRange = "AA_0-50";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 50 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 100)
             {
-                char101 = "AB_50-100";
+                highScoreRange = "AB_50-100";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 100 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 200)
             {
-                char101 = "AC_100-200";
+                highScoreRange = "AC_100-200";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 200 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 300)
             {
-                char101 = "AD_200-300";
+                highScoreRange = "AD_200-300";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 300 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 400)
             {
-                char101 = "AE_300-400";
+                highScoreRange = "AE_300-400";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 400 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 500)
             {
-                char101 = "AF_400-500";
+                highScoreRange = "AF_400-500";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 500 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 1000)
             {
-                char101 = "AG_500-1000";
+                highScoreRange = "AG_500-1000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 1000 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 2000)
             {
-                char101 = "AH_1000-2000";
+                highScoreRange = "AH_1000-2000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 2000 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 5000)
             {
-                char101 = "AI_2000-5000";
+                highScoreRange = "AI_2000-5000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 5000 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 10000)
             {
-                char101 = "AJ_5000-10000";
+                highScoreRange = "AJ_5000-10000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 10000 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 15000)
             {
-                char101 = "AK_10000-15000";
+                highScoreRange = "AK_10000-15000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 15000 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 30000)
             {
-                char101 = "AL_15000-30000";
+                highScoreRange = "AL_15000-30000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 30000 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 50000)
             {
-                char101 = "AM_30000-50000";
+                highScoreRange = "AM_30000-50000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.maxPoints > 50000 && GameGlobal.Instance.gameProgress.myProgress.maxPoints <= 100000)
             {
-                char101 = "AN_50000-100000";
+                highScoreRange = "AN_50000-100000";
             }
             else
             {
-                char101 = "AO_100000-200000";
+                highScoreRange = "AO_100000-200000";
             }
             // Same ranges, applied to the stored lifetime coin total.
-            char102 = "_0-50";
+            totalCoinsRange = "_0-50";
             if (GameGlobal.Instance.gameProgress.myProgress.totalCoins >= 0 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 50)
             {
-                char102 = "AA_0-50";
+                totalCoinsRange = "AA_0-50";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 50 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 100)
             {
-                char102 = "AB_50-100";
+                totalCoinsRange = "AB_50-100";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 100 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 200)
             {
-                char102 = "AC_100-200";
+                totalCoinsRange = "AC_100-200";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 200 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 300)
             {
-                char102 = "AD_200-300";
+                totalCoinsRange = "AD_200-300";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 300 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 400)
             {
-                char102 = "AE_300-400";
+                totalCoinsRange = "AE_300-400";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 400 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 500)
             {
-                char102 = "AF_400-500";
+                totalCoinsRange = "AF_400-500";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 500 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 1000)
             {
-                char102 = "AG_500-1000";
+                totalCoinsRange = "AG_500-1000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 1000 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 2000)
             {
-                char102 = "AH_1000-2000";
+                totalCoinsRange = "AH_1000-2000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 2000 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 5000)
             {
-                char102 = "AI_2000-5000";
+                totalCoinsRange = "AI_2000-5000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 5000 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 10000)
             {
-                char102 = "AJ_5000-10000";
+                totalCoinsRange = "AJ_5000-10000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 10000 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 15000)
             {
-                char102 = "AK_10000-15000";
+                totalCoinsRange = "AK_10000-15000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 15000 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 30000)
             {
-                char102 = "AL_15000-30000";
+                totalCoinsRange = "AL_15000-30000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 30000 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 50000)
             {
-                char102 = "AM_30000-50000";
+                totalCoinsRange = "AM_30000-50000";
             }
             else if (GameGlobal.Instance.gameProgress.myProgress.totalCoins > 50000 && GameGlobal.Instance.gameProgress.myProgress.totalCoins <= 100000)
             {
-                char102 = "AN_50000-100000";
+                totalCoinsRange = "AN_50000-100000";
             }
             else
             {
-                char102 = "AO_100000-200000";
+                totalCoinsRange = "AO_100000-200000";
             }
 
             // Same ranges, applied to the coins earned in this run.
-            char103 = "_0-50";
+            currentCoinsRange = "_0-50";
             if (myGameManager.currentCoins >= 0 && myGameManager.currentCoins <= 50)
             {
-                char103 = "AA_0-50";
+                currentCoinsRange = "AA_0-50";
             }
             else if (myGameManager.currentCoins > 50 && myGameManager.currentCoins <= 100)
             {
-                char103 = "AB_50-100";
+                currentCoinsRange = "AB_50-100";
             }
             else if (myGameManager.currentCoins > 100 && myGameManager.currentCoins <= 200)
             {
-                char103 = "AC_100-200";
+                currentCoinsRange = "AC_100-200";
             }
             else if (myGameManager.currentCoins > 200 && myGameManager.currentCoins <= 300)
             {
-                char103 = "AD_200-300";
+                currentCoinsRange = "AD_200-300";
             }
             else if (myGameManager.currentCoins > 300 && myGameManager.currentCoins <= 400)
             {
-                char103 = "AE_300-400";
+                currentCoinsRange = "AE_300-400";
             }
             else if (myGameManager.currentCoins > 400 && myGameManager.currentCoins <= 500)
             {
-                char103 = "AF_400-500";
+                currentCoinsRange = "AF_400-500";
             }
             else if (myGameManager.currentCoins > 500 && myGameManager.currentCoins <= 1000)
             {
-                char103 = "AG_500-1000";
+                currentCoinsRange = "AG_500-1000";
             }
             else if (myGameManager.currentCoins > 1000 && myGameManager.currentCoins <= 2000)
             {
-                char103 = "AH_1000-2000";
+                currentCoinsRange = "AH_1000-2000";
             }
             else if (myGameManager.currentCoins > 2000 && myGameManager.currentCoins <= 5000)
             {
-                char103 = "AI_2000-5000";
+                currentCoinsRange = "AI_2000-5000";
             }
             else if (myGameManager.currentCoins > 5000 && myGameManager.currentCoins <= 10000)
             {
-                char103 = "AJ_5000-10000";
+                currentCoinsRange = "AJ_5000-10000";
             }
             else if (myGameManager.currentCoins > 10000 && myGameManager.currentCoins <= 15000)
             {
-                char103 = "AK_10000-15000";
+                currentCoinsRange = "AK_10000-15000";
             }
             else if (myGameManager.currentCoins > 15000 && myGameManager.currentCoins <= 30000)
             {
-                char103 = "AL_15000-30000";
+                currentCoinsRange = "AL_15000-30000";
             }
             else if (myGameManager.currentCoins > 30000 && myGameManager.currentCoins <= 50000)
             {
-                char103 = "AM_30000-50000";
+                currentCoinsRange = "AM_30000-50000";
             }
             else if (myGameManager.currentCoins > 50000 && myGameManager.currentCoins <= 100000)
             {
-                char103 = "AN_50000-100000";
+                currentCoinsRange = "AN_50000-100000";
             }
             else
             {
-                char103 = "AO_100000-200000";
+                currentCoinsRange = "AO_100000-200000";
             }
 
             strDificult = string.Empty;
@@ -379,12 +379,10 @@ public class EndGameStatistics : MonoBehaviour
             strWeaponLevel = strWeaponLevel + string.Empty + myGameManager.weaponLevel;
 
             Dictionary<string, object> parameters2 = new Dictionary<string, object>();
-            parameters2.Add("GOcurrentPointsL", char100);
-            parameters2.Add("GOhighScoreL", char101);
-            // Keys and variables are crossed on purpose of their contents: char103 holds current
-            // coins and char102 holds total coins.
-            parameters2.Add("GOcurrentCoinsL", char103);
-            parameters2.Add("GOtotalCoinsL", char102);
+            parameters2.Add("GOcurrentPointsL", pointsRange);
+            parameters2.Add("GOhighScoreL", highScoreRange);
+            parameters2.Add("GOcurrentCoinsL", currentCoinsRange);
+            parameters2.Add("GOtotalCoinsL", totalCoinsRange);
             parameters2.Add("GOdifficultL", "_" + strDificult);
             // An extra "0" goes in front of the padded value, so character 3 is sent as "_003".
             parameters2.Add("GOpjNumberL", "_0" + strPJ);
