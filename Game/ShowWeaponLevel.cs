@@ -27,7 +27,7 @@ public class ShowWeaponLevel : MonoBehaviour {
 		if( level == 1 ) return;
 		
 		// Updates the number and then replays the pulse tween.
-		mLabel.text = ((int)level).ToString();
+		mLabel.text = level.ToString();
 		
 		mTween.ResetToBeginning();
 		mTween.PlayForward();
