@@ -30,7 +30,7 @@ public class DynamicScenePattern : MonoBehaviour {
 		mEnemy.OnEnemyDied -= Died;
 	}
 
-	void Died(Enemy mEnemy)
+	void Died(Enemy enemy)
 	{
 		mDynamicScene.ActivePatterns();
 	}

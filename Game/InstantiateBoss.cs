@@ -28,12 +28,12 @@ public class InstantiateBoss : MonoBehaviour {
 
 		if(mState == GameManager.GameState.InGame){
 			yield return new WaitForSeconds (offsetTime);
-			foreach (string name in prefabNames) {
+			foreach (string prefabName in prefabNames) {
 
-				if(!string.IsNullOrEmpty(name)){
+				if(!string.IsNullOrEmpty(prefabName)){
 
 
-					GameObject instance = PoolEnemies.instance.PoolEnemy(name);
+					GameObject instance = PoolEnemies.instance.PoolEnemy(prefabName);
 					
 					Enemy newEnemy = instance.GetComponent<Enemy> ();
 					

@@ -28,7 +28,7 @@ public class UnParentPoint : MonoBehaviour
         transform.rotation = Quaternion.identity;
     }
 
-    void Died(Enemy mEnemy)
+    void Died(Enemy enemy)
     {
         StartCoroutine(_Died());
     }
