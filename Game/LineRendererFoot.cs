@@ -13,6 +13,6 @@ public class LineRendererFoot : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.position = this.boneTransform.position;
+		transform.position = boneTransform.position;
 	}
 }

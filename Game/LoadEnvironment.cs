@@ -11,13 +11,13 @@ public class LoadEnvironment : MonoBehaviour
 		{
 			string path = "DynamicScene/Graphics01";
 			GameObject environment = UnityEngine.Object.Instantiate(Resources.Load(path, typeof(GameObject))) as GameObject;
-			PixelSound.FireEvent("desert_amb", base.transform.position, -1);
+			PixelSound.FireEvent("desert_amb", transform.position, -1);
 		}
 		if (Sector.instance.enviro == GraphicEnviro.Force02)
 		{
-			string path2 = "DynamicScene/Graphics02";
-			GameObject environment2 = UnityEngine.Object.Instantiate(Resources.Load(path2, typeof(GameObject))) as GameObject;
-			PixelSound.FireEvent("lava_amb", base.transform.position, -1);
+			string path = "DynamicScene/Graphics02";
+			GameObject environment = UnityEngine.Object.Instantiate(Resources.Load(path, typeof(GameObject))) as GameObject;
+			PixelSound.FireEvent("lava_amb", transform.position, -1);
 		}
 	}
 

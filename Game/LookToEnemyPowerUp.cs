@@ -9,18 +9,18 @@ public class LookToEnemyPowerUp : MonoBehaviour
 
 	private void Start()
 	{
-		this.mChar = CharControlller.instance;
+		mChar = CharControlller.instance;
 	}
 
 	private void Update()
 	{
-		if (this.mChar.currentEnemy != null)
+		if (mChar.currentEnemy != null)
 		{
-			Vector3 vector = this.mChar.currentEnemy.position - base.transform.position;
+			Vector3 toEnemy = mChar.currentEnemy.position - transform.position;
 			// Without this the object would tilt when the enemy stands higher or lower.
-			vector.y = 0f;
-			Quaternion b = Quaternion.LookRotation(vector, Vector3.up);
-			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, Time.deltaTime * 20f);
+			toEnemy.y = 0f;
+			Quaternion targetRotation = Quaternion.LookRotation(toEnemy, Vector3.up);
+			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 20f);
 		}
 	}
 }
