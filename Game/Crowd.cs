@@ -119,7 +119,7 @@ public class MiniCrowd{
 				// Pooled enemies are looked up by the name of their enemy kind.
 				mInfoEnemy.enemyPrefabName = mInfoEnemy.enemyKind.ToString();
 				
-				GameObject go = (GameObject)PoolEnemies.instance.PoolEnemy( mInfoEnemy.enemyPrefabName );
+				GameObject go = PoolEnemies.instance.PoolEnemy( mInfoEnemy.enemyPrefabName );
 				enemy = go.GetComponent<Enemy>();
 				
 				if ( mInfoEnemy.spawnPoint != null ){
@@ -188,7 +188,7 @@ public class MiniCrowd{
 			if ( probability > 0.875f ) mEnemyPrefabName = "Enemy_zombie";
 			
 			
-			GameObject go = (GameObject)PoolEnemies.instance.PoolEnemy( mEnemyPrefabName );
+			GameObject go = PoolEnemies.instance.PoolEnemy( mEnemyPrefabName );
 			enemy = go.GetComponent<Enemy>();
 			
 			if ( infoEnemies[nubmerMin].spawnPoint != null ){

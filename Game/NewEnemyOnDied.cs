@@ -19,7 +19,7 @@ public class NewEnemyOnDied : MonoBehaviour {
 		
 		int index = 0;
 		foreach( Transform t in Points){
-			enemies[index] = (GameObject)Instantiate( enemyToClone , t.position , t.rotation ) as GameObject;
+			enemies[index] = Instantiate( enemyToClone , t.position , t.rotation );
 			enemies[index].SetActive(false);
 			
 			index ++;

@@ -22,7 +22,7 @@ public class SpawnMisiles : Weapon {
 		if ( mBullets.Length < minBullets ){
 			
 			for ( int i = 0; i < minBullets ; i++){
-				GameObject go = (GameObject)Instantiate( mBullets[0].gameObject );
+				GameObject go = Instantiate( mBullets[0].gameObject );
 				go.transform.position = mBullets[0].transform.position; 
 				go.transform.rotation = mBullets[0].transform.rotation; 
 				go.transform.parent = mBullets[0].transform.parent; 
