@@ -755,7 +755,6 @@ public class CharControlller : MonoBehaviour {
 	}
 
 	void BackToLIfeExplosion () {
-		float blastPower = 300;
 		float blastRadius = 20;
 		Vector3 pos = transform.position;
 		// Colliders are gathered before the particle is spawned, so the particle's own colliders
@@ -763,8 +762,8 @@ public class CharControlller : MonoBehaviour {
 		Collider[] cols = Physics.OverlapSphere(pos, blastRadius);
 		// reLiveParticle must name a GameObject under a Resources folder. The default includes
 		// leading and trailing spaces, which are part of the lookup name.
-		GameObject o = (GameObject)Object.Instantiate(Resources.Load (reLiveParticle, typeof(GameObject))) as GameObject;
-        o.transform.position = transform.position + Vector3.up*1;
+		GameObject explosion = (GameObject)Object.Instantiate(Resources.Load (reLiveParticle, typeof(GameObject)));
+        explosion.transform.position = transform.position + Vector3.up*1;
 		SmoothCam cam = Camera.main.GetComponent<SmoothCam>();
 		if(cam)
 			cam.EnemyDied();

@@ -143,8 +143,8 @@ public class DynamicCube_hueco : DynamicCube {
 	public override void Dissapear(  ){
 		
 		// Plays sounds before the children are turned off.
-		foreach( SoundOnDisable go in GetComponentsInChildren<SoundOnDisable>() ){
-			go.ForceSound();
+		foreach( SoundOnDisable sound in GetComponentsInChildren<SoundOnDisable>() ){
+			sound.ForceSound();
 		}
 		
 		if( gameObject.activeInHierarchy ){
@@ -153,7 +153,6 @@ public class DynamicCube_hueco : DynamicCube {
 	}
 	
 	protected override IEnumerator _Dissapear(  ){
-		float mTime = 1f;
 		yield return null;
 		
 		GetComponent<BoxCollider>().size = new Vector3(6f, originalColliderSize.y , 6f);
