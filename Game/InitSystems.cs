@@ -17,7 +17,7 @@ public class InitSystems : MonoBehaviour {
 		GameGlobal.Instance.mTranslate.Localize ("init");
 
 
-		StartCoroutine (WaitAndStartTutorial ());
+		StartCoroutine (WaitForDataLoaded ());
 		
 	}
 	
@@ -26,7 +26,7 @@ public class InitSystems : MonoBehaviour {
 		
 	}
 	
-	IEnumerator WaitAndStartTutorial(){
+	IEnumerator WaitForDataLoaded(){
 
 		while(!GameGlobal.Instance.gameProgress.dataLoaded){
 			

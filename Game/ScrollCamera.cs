@@ -54,7 +54,7 @@ public class ScrollCamera : MonoBehaviour {
 	}
 
 
-	IEnumerator UpdateCamera(float xPos){
+	IEnumerator UpdateCamera(float yPos){
 		Debug.Log("Update Camera");
 		// Each call takes a new token. A running coroutine stops as soon as the token no longer
 		// matches, so only the latest call keeps moving the view. The counter wraps after 100.
@@ -64,7 +64,7 @@ public class ScrollCamera : MonoBehaviour {
 		}
 		int _stopCamera = stopCamera;
 
-		float difference = transform.localPosition.y - xPos;
+		float difference = transform.localPosition.y - yPos;
 
 
 		// Jumps of more than 20 units first bounce 5 units, then snap to the far end of the list
@@ -101,7 +101,7 @@ public class ScrollCamera : MonoBehaviour {
 
 
 		Vector3 futPos = transform.localPosition;
-		futPos.y = xPos;
+		futPos.y = yPos;
 		// Eases for 3 seconds toward the target without ever setting it exactly.
 		float moveTime = 3;
 		while (stopCamera == _stopCamera && moveTime > 0) {
