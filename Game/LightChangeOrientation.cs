@@ -13,8 +13,8 @@ public class LightChangeOrientation : MonoBehaviour
 	private void Start()
 	{
 		// Applies the start rotation at once rather than waiting for the first state change.
-		this.OnGameStateChanged(GameManager.GameState.Start);
-		GameManager.instance.gameStateChanged += new Action<GameManager.GameState>(this.OnGameStateChanged);
+		OnGameStateChanged(GameManager.GameState.Start);
+		GameManager.instance.gameStateChanged += OnGameStateChanged;
 	}
 
 	private void Update()
@@ -25,11 +25,11 @@ public class LightChangeOrientation : MonoBehaviour
 	{
 		if (mState == GameManager.GameState.Start)
 		{
-			base.transform.eulerAngles = this.initRot;
+			transform.eulerAngles = initRot;
 		}
 		if (mState == GameManager.GameState.InGame)
 		{
-			base.transform.eulerAngles = this.finalRot;
+			transform.eulerAngles = finalRot;
 		}
 		if (mState == GameManager.GameState.EndGame)
 		{

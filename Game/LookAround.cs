@@ -23,37 +23,37 @@ public class LookAround : MonoBehaviour
 
 	private void Awake()
 	{
-		this.startSpeed = this.speed;
+		startSpeed = speed;
 	}
 
 	private void OnEnable()
 	{
-		if (this.isRandom)
+		if (isRandom)
 		{
 			if (UnityEngine.Random.value > 0.5f)
 			{
 				// Scales the scene's speed by a random factor up to 2, with a random sign;
 				// each new enable starts again from the scene's speed.
-				this.speed = this.startSpeed * UnityEngine.Random.value * 2f;
+				speed = startSpeed * UnityEngine.Random.value * 2f;
 			}
 			else
 			{
-				this.speed = this.startSpeed * UnityEngine.Random.value * -2f;
+				speed = startSpeed * UnityEngine.Random.value * -2f;
 			}
 		}
 	}
 
 	private void LateUpdate()
 	{
-		if (this.isLocal)
+		if (isLocal)
 		{
-			base.transform.localEulerAngles += new Vector3(0f, Time.deltaTime * this.speed, 0f);
+			transform.localEulerAngles += new Vector3(0f, Time.deltaTime * speed, 0f);
 		}
 		else
 		{
 			// In world mode the angle builds up in this field, so any x or z tilt is replaced.
-			this.currentEuler += Time.deltaTime * this.speed;
-			base.transform.rotation = Quaternion.Euler(0f, this.currentEuler, 0f);
+			currentEuler += Time.deltaTime * speed;
+			transform.rotation = Quaternion.Euler(0f, currentEuler, 0f);
 		}
 	}
 }

@@ -9,16 +9,16 @@ public class LookToEnemy : MonoBehaviour
 
 	private void Start()
 	{
-		this.mChar = CharControlller.instance;
+		mChar = CharControlller.instance;
 	}
 
 	private void Update()
 	{
-		if (this.mChar.currentEnemy != null)
+		if (mChar.currentEnemy != null)
 		{
-			Quaternion b = Quaternion.LookRotation(this.mChar.currentEnemy.position - base.transform.position, Vector3.up);
+			Quaternion targetRotation = Quaternion.LookRotation(mChar.currentEnemy.position - transform.position, Vector3.up);
 			// A factor of 20 per second reaches the target in about a twentieth of a second.
-			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, b, Time.deltaTime * 20f);
+			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 20f);
 		}
 	}
 }
