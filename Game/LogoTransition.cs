@@ -27,17 +27,16 @@ public class LogoTransition : MonoBehaviour
 
 	private IEnumerator Start()
 	{
-		this.zallania.alpha = 1f;
-		this.melvifen.alpha = 0f;
-		this.pixelTween.enabled = false;
-		this.bulkyTween.enabled = false;
+		zallania.alpha = 1f;
+		melvifen.alpha = 0f;
+		pixelTween.enabled = false;
+		bulkyTween.enabled = false;
 		// Waits half a second before showing the panel.
 		yield return new WaitForSeconds(0.5f);
-		this.mCam.enabled = true;
-		this.mPanel.enabled = true;
-		this.mPanel.alpha = 1f;
-		base.StartCoroutine(this.StopPanel());
-		yield break;
+		mCam.enabled = true;
+		mPanel.enabled = true;
+		mPanel.alpha = 1f;
+		StartCoroutine(StopPanel());
 	}
 
 	private void Update()
@@ -47,30 +46,30 @@ public class LogoTransition : MonoBehaviour
 	private void OnApplicationPause(bool pauseStatus)
 	{
 		// During the first intro the coroutine already runs, so a pause starts no second one.
-		if (this.firstTime)
+		if (firstTime)
 		{
 			return;
 		}
 		if (pauseStatus)
 		{
-			this.mCam.enabled = true;
-			this.mPanel.enabled = true;
-			this.zallania.alpha = 1f;
-			this.melvifen.alpha = 0f;
-			this.mPanel.alpha = 1f;
+			mCam.enabled = true;
+			mPanel.enabled = true;
+			zallania.alpha = 1f;
+			melvifen.alpha = 0f;
+			mPanel.alpha = 1f;
 			// Nearly stops the game under the logo; the timers below use unscaled time so they
 			// still run.
 			Time.timeScale = 0.001f;
 			// One coroutine waiting behind the running one is enough: it shows the panel again
 			// once that one ends, while two waiting would never see the count drop to 1.
-			if (this.stopPannel < 2)
+			if (stopPannel < 2)
 			{
-				base.StartCoroutine(this.StopPanel());
+				StartCoroutine(StopPanel());
 			}
 		}
 		else
 		{
-			this.mTime = 0f;
+			mTime = 0f;
 		}
 	}
 
@@ -78,24 +77,23 @@ public class LogoTransition : MonoBehaviour
 	{
 		// stopPannel counts running coroutines; a newer one waits until older ones end, and the
 		// timed waits end early once a second one starts.
-		this.stopPannel++;
-		while (this.stopPannel > 1)
+		stopPannel++;
+		while (stopPannel > 1)
 		{
 			yield return null;
 		}
-		float mTime = 0f;
-		mTime = 0.5f;
-		while (mTime > 0f && this.stopPannel == 1)
+		float mTime = 0.5f;
+		while (mTime > 0f && stopPannel == 1)
 		{
 			mTime -= Time.unscaledDeltaTime;
 			yield return null;
 		}
-		if (this.firstTime)
+		if (firstTime)
 		{
 			// Input is blocked until the intro ends.
 			GameGlobal.Instance.global.can_play = 0;
 			mTime = 1.5f;
-			while (mTime > 0f && this.stopPannel == 1)
+			while (mTime > 0f && stopPannel == 1)
 			{
 				mTime -= Time.unscaledDeltaTime;
 				yield return null;
@@ -110,46 +108,46 @@ public class LogoTransition : MonoBehaviour
 				SceneManager.LoadScene("dynamic_scene");
 			}
 			mTime = 0.5f;
-			while (mTime > 0f && this.stopPannel == 1)
+			while (mTime > 0f && stopPannel == 1)
 			{
 				mTime -= Time.unscaledDeltaTime;
 				yield return null;
 			}
-			this.pixelTween.enabled = true;
-			this.bulkyTween.enabled = true;
+			pixelTween.enabled = true;
+			bulkyTween.enabled = true;
 			mTime = 3f;
-			while (mTime > 0f && this.stopPannel == 1)
+			while (mTime > 0f && stopPannel == 1)
 			{
 				mTime -= Time.unscaledDeltaTime;
 				yield return null;
 			}
 			// Fades at half speed, so a full fade takes two seconds; after a resume it takes half
 			// a second.
-			while (this.mPanel.alpha > 0f)
+			while (mPanel.alpha > 0f)
 			{
-				this.mPanel.alpha -= Time.unscaledDeltaTime * 0.5f;
+				mPanel.alpha -= Time.unscaledDeltaTime * 0.5f;
 				yield return null;
 			}
 			// The panel stays on if another coroutine is waiting to show it.
-			if (this.stopPannel == 1)
+			if (stopPannel == 1)
 			{
-				this.mPanel.enabled = false;
-				this.mCam.enabled = false;
+				mPanel.enabled = false;
+				mCam.enabled = false;
 			}
-			this.firstTime = false;
+			firstTime = false;
 			GameGlobal.Instance.global.can_play = 1;
 		}
 		else
 		{
-			while (this.mPanel.alpha > 0f)
+			while (mPanel.alpha > 0f)
 			{
-				this.mPanel.alpha -= Time.unscaledDeltaTime * 2f;
+				mPanel.alpha -= Time.unscaledDeltaTime * 2f;
 				yield return null;
 			}
-			if (this.stopPannel == 1)
+			if (stopPannel == 1)
 			{
-				this.mPanel.enabled = false;
-				this.mCam.enabled = false;
+				mPanel.enabled = false;
+				mCam.enabled = false;
 			}
 		}
 		// On resume mid-game, the game stays nearly stopped and screen 5 opens instead of play
@@ -157,10 +155,10 @@ public class LogoTransition : MonoBehaviour
 		if (GameManager.instance != null && ViewPresenterManageScreens.instance && GameManager.instance.gameState == GameManager.GameState.InGame && GameGlobal.Instance.global.video_continue == 0)
 		{
 			Time.timeScale = 0.0001f;
-			ViewPresenterManageScreens instance = ViewPresenterManageScreens.instance;
-			if (instance)
+			ViewPresenterManageScreens screens = ViewPresenterManageScreens.instance;
+			if (screens)
 			{
-				instance.ShowAdittiveSceen(5);
+				screens.ShowAdittiveSceen(5);
 			}
 		}
 		else
@@ -170,7 +168,6 @@ public class LogoTransition : MonoBehaviour
 		// Cleared so that flag only affects the next resume.
 		GameGlobal.Instance.global.video_continue = 0;
 		GameGlobal.Instance.global.can_play = 1;
-		this.stopPannel--;
-		yield break;
+		stopPannel--;
 	}
 }
