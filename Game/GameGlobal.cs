@@ -35,12 +35,10 @@ public class GameGlobal : ScriptableObject {
 					
 					instance.singletonObject.transform.position=new Vector3(0,0,0);
 					
-					GameObject _objGeneral;
-					_objGeneral = (GameObject)Instantiate(Resources.Load<GameObject>("audio_prefabs/Audio_General"));
+					GameObject _objGeneral = Instantiate(Resources.Load<GameObject>("audio_prefabs/Audio_General"));
 					_objGeneral.transform.parent=instance.singletonObject.transform;
 					
-					GameObject _objExterior;
-					_objExterior = (GameObject)Instantiate(Resources.Load<GameObject>("audio_prefabs/MasterAudio"));
+					GameObject _objExterior = Instantiate(Resources.Load<GameObject>("audio_prefabs/MasterAudio"));
 					_objExterior.transform.parent=instance.singletonObject.transform;
 				} 
                 

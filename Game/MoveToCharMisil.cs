@@ -54,9 +54,8 @@ public class MoveToCharMisil : MonoBehaviour
     {
         yield return new WaitForSeconds(changeStateTime);
         
-        bool found = false;
         RaycastHit mHit;
-        found = Physics.Raycast(transform.position, mChar.position - transform.position, out mHit, 100, (1 << 0 | 1 << 10), QueryTriggerInteraction.Ignore);
+        bool found = Physics.Raycast(transform.position, mChar.position - transform.position, out mHit, 100, (1 << 0 | 1 << 10), QueryTriggerInteraction.Ignore);
         // The charge waits while a default-layer obstacle blocks the line to the player, checking
         // again every 0.5 s.
         while(found && mHit.collider.gameObject.layer == 0)

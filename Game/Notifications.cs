@@ -111,8 +111,7 @@ public class Notifications : MonoBehaviour {
 		// Cancels only the first scheduled notification stored with this ID.
 		foreach (int key in ELANManager.userInfo.Keys) {
 			Debug.Log("Intentando Cancelar notificacion, buscando:  "+ELANManager.userInfo [key]+" "+key);
-			string value;
-			value = ELANManager.userInfo [key];
+			string value = ELANManager.userInfo [key];
 			if (value.Equals(mID)) {
 				Debug.Log("Notificacion Cancelada");
 				ELANManager.CancelLocalNotification( key );

@@ -74,7 +74,7 @@ public class Weapon_Char05 : Weapon {
 		// at least one bullet.
 		if(mBullets.Length < minBullets){
 			for(int i = 0; i < minBullets; i++){
-				GameObject g = Instantiate(mBullets[0].gameObject) as GameObject;
+				GameObject g = Instantiate(mBullets[0].gameObject);
 				g.transform.position = mBullets[0].transform.position;
 				g.transform.rotation = mBullets[0].transform.rotation;
 				g.transform.parent = mBullets[0].transform.parent;
