@@ -74,26 +74,25 @@ public class RepositionY : MonoBehaviour {
 		Vector3 originalPos = transform.position;
 		bool found = true;
 		int index = 0;
-		int index4 = 1;
+		int ring = 1;
 		// Tries x+6k, x-6k, z+6k, z-6k, then k grows. With k = 1 from x = 0 that is x = 6, then
 		// -6. One attempt is made per frame.
 		while (found) {
-			Vector3 rayPos = transform.position;
 			RaycastHit hitInfo;
 			if(Physics.Raycast(transform.position + Vector3.up*50, Vector3.up * -1, out hitInfo, 100, layermask, QueryTriggerInteraction.Ignore )){
 				found = true;
 				if(index % 4 == 0){
-					transform.position = new Vector3 (originalPos.x + 6 * index4, transform.position.y, transform.position.z);
+					transform.position = new Vector3 (originalPos.x + 6 * ring, transform.position.y, transform.position.z);
 				}
 				else if(index % 4 == 1){
-					transform.position = new Vector3 (originalPos.x - 6 * index4, transform.position.y, transform.position.z);
+					transform.position = new Vector3 (originalPos.x - 6 * ring, transform.position.y, transform.position.z);
 				}
 				else if(index % 4 == 2){
-					transform.position = new Vector3 (transform.position.x, transform.position.y, originalPos.z + 6 * index4);
+					transform.position = new Vector3 (transform.position.x, transform.position.y, originalPos.z + 6 * ring);
 				}
 				else if(index % 4 == 3){
-					transform.position = new Vector3 (transform.position.x, transform.position.y, originalPos.z - 6 * index4);
-					index4++;
+					transform.position = new Vector3 (transform.position.x, transform.position.y, originalPos.z - 6 * ring);
+					ring++;
 				}
 				index++;
 				// Clamping keeps attempts inside ±18, so near an edge the same spot can be tested

@@ -116,14 +116,14 @@ public class UIGetCenterElement : MonoBehaviour
 		// Offset this value by the momentum
 
 		//update current momentum per frame
-		Vector3 movById = mScrollView.currentMomentum * mScrollView.momentumAmount;
+		Vector3 momentum = mScrollView.currentMomentum * mScrollView.momentumAmount;
 	
 
 		// The picking point is moved opposite to the damped momentum, scaled by 0.01, to estimate
 		// where scrolling will settle.
-		Vector3 updateById = NGUIMath.SpringDampen(ref movById, 9f, 2f);
+		Vector3 moveDelta = NGUIMath.SpringDampen(ref momentum, 9f, 2f);
 		
-		Vector3 pickingPoint = (panelCenter - updateById * 0.01f);
+		Vector3 pickingPoint = (panelCenter - moveDelta * 0.01f);
 
 		Transform pickedTransform = null;
 
@@ -138,7 +138,7 @@ public class UIGetCenterElement : MonoBehaviour
 		{
 			list = grid.GetChildList();
 			
-			for (int i = 0, index = 0; i < list.Count; ++i)
+			for (int i = 0; i < list.Count; ++i)
 			{
 				Transform t = list[i];
 				// Inactive children are skipped; if all are inactive nothing is picked.
@@ -153,13 +153,12 @@ public class UIGetCenterElement : MonoBehaviour
 					minDistance = mag;
 					pickedTransform = t;
 				}
-				++index;
 			}
 		}
 		else
 		{
 			
-			for (int i = 0, index = 0; i < trans.childCount; ++i)
+			for (int i = 0; i < trans.childCount; ++i)
 			{
 				Transform t = trans.GetChild(i);
 				
@@ -175,7 +174,6 @@ public class UIGetCenterElement : MonoBehaviour
 					minDistance = mag;
 					pickedTransform = t;
 				}
-				++index;
 			}
 		}
 
@@ -198,9 +196,9 @@ public class UIGetCenterElement : MonoBehaviour
 			if (trans.childCount == 0) return;
 			Vector3[] corners = mScrollView.panel.worldCorners;
 			Vector3 panelCenter = (corners [2] + corners [0]) * 0.5f;
-			Vector3 movById = mScrollView.currentMomentum * mScrollView.momentumAmount;
-			Vector3 updateById = NGUIMath.SpringDampen(ref movById, 9f, 2f);
-			Vector3 pickingPoint = (panelCenter - updateById * 0.01f);
+			Vector3 momentum = mScrollView.currentMomentum * mScrollView.momentumAmount;
+			Vector3 moveDelta = NGUIMath.SpringDampen(ref momentum, 9f, 2f);
+			Vector3 pickingPoint = (panelCenter - moveDelta * 0.01f);
 			Transform pickedTransform = null;
 			float minDistance = float.MaxValue;
 			
@@ -210,7 +208,7 @@ public class UIGetCenterElement : MonoBehaviour
 			{
 				list = grid.GetChildList();
 				
-				for (int i = 0, index = 0; i < list.Count; ++i)
+				for (int i = 0; i < list.Count; ++i)
 				{
 					Transform t = list[i];
 					if (!t.gameObject.activeInHierarchy) continue;
@@ -227,14 +225,13 @@ public class UIGetCenterElement : MonoBehaviour
 						minDistance = mag;
 						pickedTransform = t;
 					}
-					++index;
 				}
 			}
 			
 			else
 			{
 				
-				for (int i = 0, index = 0; i < trans.childCount; ++i)
+				for (int i = 0; i < trans.childCount; ++i)
 				{
 					Transform t = trans.GetChild(i);
 					
@@ -251,7 +248,6 @@ public class UIGetCenterElement : MonoBehaviour
 						minDistance = mag;
 						pickedTransform = t;
 					}
-					++index;
 				}
 			}
 			CenterOn (pickedTransform, panelCenter);
