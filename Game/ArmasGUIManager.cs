@@ -106,7 +106,7 @@ public class ArmasGUIManager : MonoBehaviour {
 	
 	public void BackButton() {
 		ViewPresenterManageScreens  mViewPresenterManageScreens=ViewPresenterManageScreens.instance;			
-		mViewPresenterManageScreens.ShowScreen(0,true);
+		mViewPresenterManageScreens.ShowScreen(ScreenMainType.MAIN_MENU,true);
 	}
 	
 	/// <summary>
@@ -114,7 +114,6 @@ public class ArmasGUIManager : MonoBehaviour {
 	/// centred weapon stays highlighted.
 	/// </summary>
 	void CenteredGameOOnCenterCallback_reciver(GameObject centeredObject) {
-		int i=0;
 		foreach (Transform child in mCenterChild.transform) {
 			if(child.gameObject==centeredObject) 
 			{
@@ -127,7 +126,6 @@ public class ArmasGUIManager : MonoBehaviour {
 				child.GetComponent<UITweener>().enabled=true;
 				child.GetComponent<UITweener>().PlayReverse();
 			}
-			i++;
 		}
 	}
 	

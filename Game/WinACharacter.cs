@@ -9,11 +9,11 @@ public class WinACharacter : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        this.winACharButton.SetActive(false);
+        winACharButton.SetActive(false);
 
         if (GameGlobal.Instance.gameProgress.myProgress.totalCoins < 500)
         {
-            this.winACharButton.SetActive(false);
+            winACharButton.SetActive(false);
         }
         else
         {
@@ -34,7 +34,7 @@ public class WinACharacter : MonoBehaviour {
 
             if (isUnlockCharacter == true)
             {
-                this.winACharButton.SetActive(true);
+                winACharButton.SetActive(true);
             }
         }
     }
