@@ -19,7 +19,7 @@ public class JoyButtonNGUIButton : MonoBehaviour
 
 	public bool isBackButton;
 
-	public JoyButtonNGUIButton.JoyButtons button;
+	public JoyButtons button;
 
 	private KeyCode mKey;
 
@@ -46,82 +46,82 @@ public class JoyButtonNGUIButton : MonoBehaviour
 		// defaults.
 		if (Application.platform == RuntimePlatform.tvOS || Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			this.mKey_A = KeyCode.Joystick1Button14;
-			this.mKey_B = KeyCode.Joystick1Button13;
-			this.mKey_X = KeyCode.Joystick1Button15;
-			this.mKey_Y = KeyCode.Joystick1Button12;
-			this.mKey_DPAD_UP = KeyCode.Joystick1Button4;
-			this.mKey_DPAD_DOWN = KeyCode.Joystick1Button6;
-			this.mKey_DPAD_LEFT = KeyCode.Joystick1Button7;
-			this.mKey_DPAD_RIGHT = KeyCode.Joystick1Button5;
+			mKey_A = KeyCode.Joystick1Button14;
+			mKey_B = KeyCode.Joystick1Button13;
+			mKey_X = KeyCode.Joystick1Button15;
+			mKey_Y = KeyCode.Joystick1Button12;
+			mKey_DPAD_UP = KeyCode.Joystick1Button4;
+			mKey_DPAD_DOWN = KeyCode.Joystick1Button6;
+			mKey_DPAD_LEFT = KeyCode.Joystick1Button7;
+			mKey_DPAD_RIGHT = KeyCode.Joystick1Button5;
 		}
 		else
 		{
-			this.mKey_A = KeyCode.Joystick1Button0;
-			this.mKey_B = KeyCode.Joystick1Button1;
-			this.mKey_X = KeyCode.Joystick1Button2;
-			this.mKey_Y = KeyCode.Joystick1Button3;
+			mKey_A = KeyCode.Joystick1Button0;
+			mKey_B = KeyCode.Joystick1Button1;
+			mKey_X = KeyCode.Joystick1Button2;
+			mKey_Y = KeyCode.Joystick1Button3;
 		}
 		// Exactly one branch matches, so mKey ends up as the key for the chosen enum value.
-		if (this.button == JoyButtonNGUIButton.JoyButtons.ButtonA)
+		if (button == JoyButtons.ButtonA)
 		{
-			this.mKey = this.mKey_A;
+			mKey = mKey_A;
 		}
-		if (this.button == JoyButtonNGUIButton.JoyButtons.ButtonB)
+		if (button == JoyButtons.ButtonB)
 		{
-			this.mKey = this.mKey_B;
+			mKey = mKey_B;
 		}
-		if (this.button == JoyButtonNGUIButton.JoyButtons.ButtonX)
+		if (button == JoyButtons.ButtonX)
 		{
-			this.mKey = this.mKey_X;
+			mKey = mKey_X;
 		}
-		if (this.button == JoyButtonNGUIButton.JoyButtons.ButtonY)
+		if (button == JoyButtons.ButtonY)
 		{
-			this.mKey = this.mKey_Y;
+			mKey = mKey_Y;
 		}
-		if (this.button == JoyButtonNGUIButton.JoyButtons.DPAD_UP)
+		if (button == JoyButtons.DPAD_UP)
 		{
-			this.mKey = this.mKey_DPAD_UP;
+			mKey = mKey_DPAD_UP;
 		}
-		if (this.button == JoyButtonNGUIButton.JoyButtons.DPAD_DOWN)
+		if (button == JoyButtons.DPAD_DOWN)
 		{
-			this.mKey = this.mKey_DPAD_DOWN;
+			mKey = mKey_DPAD_DOWN;
 		}
-		if (this.button == JoyButtonNGUIButton.JoyButtons.DPAD_LEFT)
+		if (button == JoyButtons.DPAD_LEFT)
 		{
-			this.mKey = this.mKey_DPAD_LEFT;
+			mKey = mKey_DPAD_LEFT;
 		}
-		if (this.button == JoyButtonNGUIButton.JoyButtons.DPAD_RIGHT)
+		if (button == JoyButtons.DPAD_RIGHT)
 		{
-			this.mKey = this.mKey_DPAD_RIGHT;
+			mKey = mKey_DPAD_RIGHT;
 		}
 	}
 
 	private void Update()
 	{
 		// A back button also answers Escape, which Android reports for its system back key.
-		if (this.isBackButton)
+		if (isBackButton)
 		{
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
-				base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Pressed, false);
+				GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Pressed, false);
 			}
 			// The click fires on release, not on press, so holding the key does not repeat it.
 			if (Input.GetKeyUp(KeyCode.Escape))
 			{
-				base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Normal, false);
-				EventDelegate.Execute(base.GetComponent<UIButton>().onClick);
+				GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Normal, false);
+				EventDelegate.Execute(GetComponent<UIButton>().onClick);
 			}
 		}
 		// This runs for back buttons too, so such a button answers both Escape and its mapped key.
-		if (Input.GetKeyDown(this.mKey))
+		if (Input.GetKeyDown(mKey))
 		{
-			base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Pressed, false);
+			GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Pressed, false);
 		}
-		if (Input.GetKeyUp(this.mKey))
+		if (Input.GetKeyUp(mKey))
 		{
-			base.GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Normal, false);
-			EventDelegate.Execute(base.GetComponent<UIButton>().onClick);
+			GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Normal, false);
+			EventDelegate.Execute(GetComponent<UIButton>().onClick);
 		}
 	}
 }
