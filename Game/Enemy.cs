@@ -164,7 +164,6 @@ public class Enemy : MonoBehaviour
 		if (!isColor)
 		{
 			isColor = true;
-			float mTime = 1f;
 			yield return null;
 			// The loop ends as soon as the enemy dies, so the death fade is never overwritten.
 			while (currentLife > 0)
@@ -180,7 +179,6 @@ public class Enemy : MonoBehaviour
 				}
 				// Alpha grows quickly toward 1. Once it passes 0.9 the original color comes back.
 				_mColor.a = Mathf.Lerp(_mColor.a, 1f, Time.deltaTime * 20f);
-				mTime -= Time.deltaTime;
 				yield return null;
 			}
 			

@@ -134,7 +134,6 @@ public class PJGUIManager : MonoBehaviour {
     /// the centered character changes, so a repeat center does not restart the timer.
     /// </summary>
     void CenteredGameOOnCenterCallback_reciver(GameObject centeredObject){
-        int index = 0;
         foreach(Transform child in mCenterChild.transform){
             if (child.gameObject == centeredObject){
                 centeredObject.GetComponent<UITweener>().enabled = true;                
@@ -146,7 +145,6 @@ public class PJGUIManager : MonoBehaviour {
                 child.GetComponent<UITweener>().enabled = true;
                 child.GetComponent<UITweener>().PlayReverse();
             }
-            index++;
         }
     }
 
