@@ -7,7 +7,7 @@ public class BulletLaser : Bullet {
     /// Length scale for the beam: the hit distance is multiplied by a sixth, so a wall 12 units
     /// away gives a local z scale of 2.
     /// </summary>
-    float debug_scale = 1f / 6f;
+    float lengthScale = 1f / 6f;
 
     public override void Show()
     {
@@ -32,7 +32,7 @@ public class BulletLaser : Bullet {
             distance = hit.distance;
             // Only z is rescaled; when nothing is hit within 200 units the previous length is
             // kept.
-            transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, distance * debug_scale);
+            transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, distance * lengthScale);
         }
     }
 
@@ -51,7 +51,7 @@ public class BulletLaser : Bullet {
         if (Physics.Raycast(startPos, dir, out hit, 200.0F, wallLayer | barrierLayer, QueryTriggerInteraction.Ignore))
         {
             distance = hit.distance;
-            transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, distance * debug_scale);
+            transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, distance * lengthScale);
 
             // Damage is taken only while the cooldown has run out, so a player standing in the
             // beam loses 2 every 0.2 seconds instead of every frame.

@@ -47,15 +47,15 @@ public class Camera3DGUI : MonoBehaviour
         // resized.
         Bounds bound = NGUIMath.CalculateAbsoluteWidgetBounds(examineArea);
 
-        Vector3 mMin = guiCam.WorldToViewportPoint(bound.min);
-        Vector3 mSized = guiCam.WorldToScreenPoint(bound.max);
-        Vector3 mMax = guiCam.WorldToScreenPoint(bound.min);
+        Vector3 viewportMin = guiCam.WorldToViewportPoint(bound.min);
+        Vector3 screenMax = guiCam.WorldToScreenPoint(bound.max);
+        Vector3 screenMin = guiCam.WorldToScreenPoint(bound.min);
         
         // The pixel span divided by the screen size gives the viewport size. For example, a widget
         // from x 200 to 600 on an 800-pixel screen gives x 0.25 and width 0.5.
-        Vector2 mScreenSize = new Vector2( (mSized.x - mMax.x) / Screen.width, (mSized.y - mMax.y) / Screen.height);
+        Vector2 viewportSize = new Vector2( (screenMax.x - screenMin.x) / Screen.width, (screenMax.y - screenMin.y) / Screen.height);
 
-        mCam.rect = new Rect( mMin.x, mMin.y, mScreenSize.x, mScreenSize.y);
+        mCam.rect = new Rect( viewportMin.x, viewportMin.y, viewportSize.x, viewportSize.y);
         
         if (differentFOV)
         {

@@ -8,7 +8,7 @@ public class JoyAxisNGUIButton : MonoBehaviour {
 	};
 
 	public JoyAxis axis;
-	float isPressed = 0;
+	float pressedFrames = 0;
 	string axisName = "Vertical";
 	float repeatPressed = .6f;
 
@@ -64,23 +64,23 @@ public class JoyAxisNGUIButton : MonoBehaviour {
 			
 			
 			GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Pressed, false);
-			isPressed++;
-			if(isPressed*Time.deltaTime >= repeatPressed){
+			pressedFrames++;
+			if(pressedFrames*Time.deltaTime >= repeatPressed){
 				
-				isPressed= 3;
+				pressedFrames= 3;
 				repeatPressed=.2f;
 			}
 		}else{
-			if(isPressed >0){
+			if(pressedFrames >0){
 				
 				GetComponent<UIButtonColor>().SetState(UIButtonColor.State.Normal, false);
 			}
-			isPressed=0;
+			pressedFrames=0;
 		
 			repeatPressed=.6f;
 		}
 		
-		if(isPressed == 3 && Input.GetAxisRaw(axisName)*direction > .1f){
+		if(pressedFrames == 3 && Input.GetAxisRaw(axisName)*direction > .1f){
 			
 			EventDelegate.Execute(GetComponent<UIButton>().onClick);
 			
