@@ -30,15 +30,15 @@ public class BossMusic : MonoBehaviour {
 	}
 	
 	void Died(Enemy mEnemy){
-		int k = 0;
+		int bossCount = 0;
 		foreach (Enemy e in Sector.currentEnemies) {
 			if(e.GetComponent<BossMusic>()){
-				k++;
+				bossCount++;
 			}
 		}
-		Debug.Log("Boss died " + k);
+		Debug.Log("Boss died " + bossCount);
 		// Normal music returns only once no listed enemy carries BossMusic.
-		if(k<=0){
+		if(bossCount<=0){
 			PixelSound.FireEvent("ingamemusic", transform.position,_id );
 		}
 	}

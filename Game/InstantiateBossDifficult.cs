@@ -18,10 +18,10 @@ public class InstantiateBossDifficult : MonoBehaviour {
 		
 		StaticTools.ResetAcumulatedTime();
 		
-		foreach (string name in prefabNames) {
+		foreach (string prefabName in prefabNames) {
 
-			if(!string.IsNullOrEmpty(name)){
-			GameObject instance = PoolEnemies.instance.PoolEnemy(name);
+			if(!string.IsNullOrEmpty(prefabName)){
+			GameObject instance = PoolEnemies.instance.PoolEnemy(prefabName);
 			
 			Enemy newEnemy = instance.GetComponent<Enemy> ();
 			

@@ -23,10 +23,10 @@ public class MovePath : MonoBehaviour {
             mTime = 0;
 
         // Keep the current height so only x and z follow the route.
-        float _y = transform.position.y;
+        float height = transform.position.y;
 
-        Vector3 _p = Spline.MoveOnPath(mPath.mPoins, transform.position, ref mTime, speed, 100f, EasingType.Linear, true, true);
-        _p.y = _y;
-        transform.position = _p;
+        Vector3 pos = Spline.MoveOnPath(mPath.mPoins, transform.position, ref mTime, speed, 100f, EasingType.Linear, true, true);
+        pos.y = height;
+        transform.position = pos;
     }
 }

@@ -63,8 +63,8 @@ public class ShowPathGrid : MonoBehaviour {
 				
 				// The collider is 10 units tall so raycasts from above or below can still hit the
 				// point.
-				BoxCollider collider = gridObjects[ c * _filas + f ].AddComponent<BoxCollider>();
-				collider.size = new Vector3(1.0f , 10 , 1.0f);
+				BoxCollider boxCollider = gridObjects[ c * _filas + f ].AddComponent<BoxCollider>();
+				boxCollider.size = new Vector3(1.0f , 10 , 1.0f);
 			}
 		}
 		
