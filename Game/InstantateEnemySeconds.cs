@@ -70,7 +70,7 @@ public class InstantateEnemySeconds : MonoBehaviour {
 			
 			Enemy newEnemy = instance.GetComponent<Enemy> ();
 
-			newEnemy.transform.position = base.transform.position + base.transform.forward + base.transform.right * ( (i * 4) - 12 );
+			newEnemy.transform.position = transform.position + transform.forward + transform.right * ( (i * 4) - 12 );
 
 			Vector3 futurePos = newEnemy.transform.position;
 			futurePos.x = Mathf.Clamp (futurePos.x, -18, 18);
@@ -87,7 +87,7 @@ public class InstantateEnemySeconds : MonoBehaviour {
 			
 			newEnemy = instance.GetComponent<Enemy> ();
 			
-			newEnemy.transform.position = base.transform.position + base.transform.forward * 50 + base.transform.right * ( (i * 4) - 12 );
+			newEnemy.transform.position = transform.position + transform.forward * 50 + transform.right * ( (i * 4) - 12 );
 			
 			futurePos = newEnemy.transform.position;
 			futurePos.x = Mathf.Clamp (futurePos.x, -18, 18);

@@ -22,31 +22,31 @@ public class LaserDifficult : MonoBehaviour
 		// A difficulty below 1 matches no branch and leaves each laser as it was.
 		if (difficult == 1)
 		{
-			this.laser01.SetActive(true);
-			this.laser02.SetActive(false);
-			this.laser03.SetActive(false);
-			this.laser04.SetActive(false);
+			laser01.SetActive(true);
+			laser02.SetActive(false);
+			laser03.SetActive(false);
+			laser04.SetActive(false);
 		}
 		if (difficult == 2)
 		{
-			this.laser01.SetActive(true);
-			this.laser02.SetActive(false);
-			this.laser03.SetActive(true);
-			this.laser04.SetActive(false);
+			laser01.SetActive(true);
+			laser02.SetActive(false);
+			laser03.SetActive(true);
+			laser04.SetActive(false);
 		}
 		if (difficult == 3)
 		{
-			this.laser01.SetActive(true);
-			this.laser02.SetActive(false);
-			this.laser03.SetActive(true);
-			this.laser04.SetActive(true);
+			laser01.SetActive(true);
+			laser02.SetActive(false);
+			laser03.SetActive(true);
+			laser04.SetActive(true);
 		}
 		if (difficult >= 4)
 		{
-			this.laser01.SetActive(true);
-			this.laser02.SetActive(true);
-			this.laser03.SetActive(true);
-			this.laser04.SetActive(true);
+			laser01.SetActive(true);
+			laser02.SetActive(true);
+			laser03.SetActive(true);
+			laser04.SetActive(true);
 		}
 	}
 

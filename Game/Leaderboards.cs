@@ -18,13 +18,13 @@ public class Leaderboards : MonoBehaviour
 	private void OnEnable()
 	{
 		// Paired with the removal in OnDisable so a disabled board gets no end-of-game events.
-		GameManager.instance.gameStateChanged += new Action<GameManager.GameState>(this.EndGame);
-		this.maxScore = GameGlobal.Instance.gameProgress.myProgress.maxPoints;
+		GameManager.instance.gameStateChanged += EndGame;
+		maxScore = GameGlobal.Instance.gameProgress.myProgress.maxPoints;
 	}
 
 	private void OnDisable()
 	{
-		GameManager.instance.gameStateChanged -= new Action<GameManager.GameState>(this.EndGame);
+		GameManager.instance.gameStateChanged -= EndGame;
 	}
 
 	public void EndGame(GameManager.GameState mState)
@@ -33,14 +33,14 @@ public class Leaderboards : MonoBehaviour
 		{
 			if (PlayGameServices.isSignedIn())
 			{
-				UnityEngine.Debug.Log("send android Score 2 ");
+				Debug.Log("send android Score 2 ");
 				// The stored best points are sent, not the score of the run just ended.
-				PlayGameServices.submitScore(this.andoid_leaderboard_global, (long)GameGlobal.Instance.gameProgress.myProgress.maxPoints, string.Empty);
+				PlayGameServices.submitScore(andoid_leaderboard_global, (long)GameGlobal.Instance.gameProgress.myProgress.maxPoints, string.Empty);
 			}
 			if (GetLeaderboardsFriends.instance && GetLeaderboardsFriends.instance.fbWrite)
 			{
 				string path = "me/scores";
-				Facebook.instance.graphRequest(path, HTTPVerb.GET, new Action<string, object>(this.OnGetScoreComplete));
+				Facebook.instance.graphRequest(path, HTTPVerb.GET, OnGetScoreComplete);
 			}
 		}
 	}
@@ -48,41 +48,39 @@ public class Leaderboards : MonoBehaviour
 	private void OnGetScoreComplete(string error, object result)
 	{
 		// Stays 0 on error or when Facebook has no score yet, so the local best is posted then.
-		int num = 0;
+		int onlineScore = 0;
 		if (error == null)
 		{
-			IDictionary dictionary = result as IDictionary;
-			IList collection = dictionary["data"] as IList;
-			if (collection.Count >= 1)
+			IDictionary dict = result as IDictionary;
+			IList data = dict["data"] as IList;
+			if (data.Count >= 1)
 			{
-				IDictionary dictionary2 = collection[0] as IDictionary;
-				long num2 = (long)dictionary2["score"];
-				IDictionary dictionary3 = dictionary2["user"] as IDictionary;
-				string text = dictionary3["name"] as string;
-				string text2 = dictionary3["id"] as string;
-				num = Convert.ToInt32(num2);
+				IDictionary scoreEntry = data[0] as IDictionary;
+				long entryScore = (long)scoreEntry["score"];
+				IDictionary user = scoreEntry["user"] as IDictionary;
+				string userName = user["name"] as string;
+				string userID = user["id"] as string;
+				onlineScore = Convert.ToInt32(entryScore);
 			}
 		}
 		else
 		{
-			UnityEngine.Debug.Log(error);
+			Debug.Log(error);
 		}
 		int score;
 		// Posts the larger score, for example 1200 online and 900 local posts 1200.
-		if (num > GameGlobal.Instance.gameProgress.myProgress.maxPoints)
+		if (onlineScore > GameGlobal.Instance.gameProgress.myProgress.maxPoints)
 		{
-			score = num;
+			score = onlineScore;
 		}
 		else
 		{
 			score = GameGlobal.Instance.gameProgress.myProgress.maxPoints;
 		}
 		string path = "me/scores";
-		Dictionary<string, object> dictionary4 = null;
-		Dictionary<string, object> dictionary5 = new Dictionary<string, object>();
-		dictionary5.Add("score", score.ToString());
-		dictionary4 = dictionary5;
-		Facebook.instance.graphRequest(path, HTTPVerb.POST, dictionary4, new Action<string, object>(this.OnPostGraphComplete));
+		Dictionary<string, object> parameters = new Dictionary<string, object>();
+		parameters.Add("score", score.ToString());
+		Facebook.instance.graphRequest(path, HTTPVerb.POST, parameters, OnPostGraphComplete);
 	}
 
 	private void OnPostGraphComplete(string error, object result)
