@@ -32,9 +32,9 @@ public class AdjustFOV : MonoBehaviour {
 		if(Screen.width >= Screen.height){
          mainCamera.fieldOfView = quadFOV;
         }else{
-			float _qv1 = (float)Screen.height;
-			float _qv2 = (float)Screen.width;
-            mainCamera.fieldOfView = quadFOV*_qv1/_qv2;
+			float height = (float)Screen.height;
+			float width = (float)Screen.width;
+            mainCamera.fieldOfView = quadFOV*height/width;
         }
         // The coroutine records the starting resolution and orientation itself, so only later
         // changes raise events.
@@ -97,9 +97,9 @@ public class AdjustFOV : MonoBehaviour {
 		if(Screen.width >= Screen.height){
          mainCamera.fieldOfView = quadFOV;
         }else{
-			float _qv1 = (float)Screen.height;
-			float _qv2 = (float)Screen.width;
-            mainCamera.fieldOfView = quadFOV*_qv1/_qv2;
+			float height = (float)Screen.height;
+			float width = (float)Screen.width;
+            mainCamera.fieldOfView = quadFOV*height/width;
         }
 		
 		// Anchors are refreshed after the FOV change so NGUI widgets are repositioned for the new

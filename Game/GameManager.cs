@@ -97,12 +97,12 @@ public class GameManager : MonoBehaviour
     {
         frames++;
 
-        float og = Time.realtimeSinceStartup;
-        if (og > lastInterval + updateInterval)
+        float now = Time.realtimeSinceStartup;
+        if (now > lastInterval + updateInterval)
         {
-            fps = frames / (og - lastInterval);
+            fps = frames / (now - lastInterval);
             frames = 0;
-            lastInterval = og;
+            lastInterval = now;
         }
     }
 

@@ -273,14 +273,14 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 		bool permissionsOk=false;
 		bool permissions2Ok=false;
 		List<object> permissions = FacebookCombo.getSessionPermissions();
-		foreach(object var in permissions) 
+		foreach(object permission in permissions) 
 		{
-			Debug.Log ("GetLeaderbardsFriends "+var);
-			if (var.Equals("email")) {permissionsOk=true;}
-			if (var.Equals("publish_actions")) {permissions2Ok=true;}
+			Debug.Log ("GetLeaderbardsFriends "+permission);
+			if (permission.Equals("email")) {permissionsOk=true;}
+			if (permission.Equals("publish_actions")) {permissions2Ok=true;}
 			
-			if (var.Equals("email")) {fbRead=true;}
-			if (var.Equals("publish_actions")) {fbWrite=true;}
+			if (permission.Equals("email")) {fbRead=true;}
+			if (permission.Equals("publish_actions")) {fbWrite=true;}
 		}
 		if (permissionsOk && permissions2Ok)
 		{
@@ -340,10 +340,10 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 			}
 			Array.Resize(ref addElements, co);
 			
-			Array.Sort<GetLeaderboardsFriends.CustomFriend>
+			Array.Sort<CustomFriend>
 			(           
 				addElements,                
-				delegate(GetLeaderboardsFriends.CustomFriend friend1, GetLeaderboardsFriends.CustomFriend friend2)
+				delegate(CustomFriend friend1, CustomFriend friend2)
 				{                    
 					// b compared with a sorts highest points first.
 					return friend2.points.CompareTo(friend1.points);
@@ -358,10 +358,10 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 		{
 			if (_myFriends!=null && _myFriends.Length>0)
 			{
-				Array.Sort<GetLeaderboardsFriends.CustomFriend>
+				Array.Sort<CustomFriend>
 				(           
 					_myFriends,                
-					delegate(GetLeaderboardsFriends.CustomFriend friend1, GetLeaderboardsFriends.CustomFriend friend2)
+					delegate(CustomFriend friend1, CustomFriend friend2)
 					{    
 						return friend2.points.CompareTo(friend1.points);
 					}
@@ -457,7 +457,7 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 		ShowFriends();  
 	}
 
-	IEnumerator LoadFBAvatar(int userCount,string url)
+	IEnumerator LoadFBAvatar(int friendIndex,string url)
 	{		
 		yield return null;
 		
@@ -476,9 +476,9 @@ public class GetLeaderboardsFriends : MonoBehaviour {
 			yield return null;
 		}
 		
-		if (userCount==-1) meFB.photo = www.texture;
+		if (friendIndex==-1) meFB.photo = www.texture;
 		// FacebookLogOut may have cleared the list while the avatar was downloading.
-		else if (myFBFriends != null) myFBFriends[userCount].photo = www.texture;
+		else if (myFBFriends != null) myFBFriends[friendIndex].photo = www.texture;
 
 		ShowFriends();       	
 	}				
