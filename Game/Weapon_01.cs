@@ -27,7 +27,7 @@ protected override void Start()
 		{
 		for (int i=0;i < minBullets;i++)
 			{
-			var go = (GameObject) Instantiate(mBullets[0].gameObject);
+			var go = Instantiate(mBullets[0].gameObject);
 			go.transform.position = mBullets[0].transform.position;
 			go.transform.rotation = mBullets[0].transform.rotation;
 			go.transform.parent = mBullets[0].transform.parent;

@@ -28,10 +28,10 @@ public class Weapon_teledirigido : Weapon
         {
             for(int i=0; i<minBullets; i++)
             {
-                GameObject _o = (GameObject)GameObject.Instantiate(mBullets[0].gameObject);
-                _o.transform.position=mBullets[0].transform.position;
-                _o.transform.rotation = mBullets[0].transform.rotation;
-                _o.transform.parent = mBullets[0].transform.parent;
+                GameObject clone = GameObject.Instantiate(mBullets[0].gameObject);
+                clone.transform.position=mBullets[0].transform.position;
+                clone.transform.rotation = mBullets[0].transform.rotation;
+                clone.transform.parent = mBullets[0].transform.parent;
             }
 
             mBullets = GetComponentsInChildren<Bullet>();
