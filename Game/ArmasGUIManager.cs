@@ -513,18 +513,18 @@ public class ArmasGUIManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Moves the camera to height xPos. Jumps of more than 20 units first nudge 5 units and snap to
+	/// Moves the camera to height yPos. Jumps of more than 20 units first nudge 5 units and snap to
 	/// the far end before the 3-second ease, so the camera wraps round instead of scrolling through
 	/// every item.
 	/// </summary>
-	IEnumerator UpdateCamera(float xPos) {
+	IEnumerator UpdateCamera(float yPos) {
 		Debug.Log("Update Camera");
 		++stopCamera;
 		// Keeps the counter small; older coroutines still see a different value and stop.
 		if(stopCamera>100) stopCamera=0;
 		
 		int _stopCamera=stopCamera;
-		float difference=mCamera.localPosition.y-xPos;
+		float difference=mCamera.localPosition.y-yPos;
 		
 		if(difference>20) {
 			Vector3 futurePos=mCamera.localPosition;
@@ -556,7 +556,7 @@ public class ArmasGUIManager : MonoBehaviour {
 		}
 		
 		Vector3 _futurePos=mCamera.localPosition;
-		_futurePos.y=xPos;
+		_futurePos.y=yPos;
 		float _mTime=3;
 		while(stopCamera==_stopCamera && _mTime>0) {
 			mCamera.localPosition=Vector3.Lerp(mCamera.localPosition,_futurePos,Time.deltaTime*10);

@@ -310,7 +310,7 @@ public class GameGUIManager : MonoBehaviour {
 		GameGlobal.Instance.gameProgress.myProgress.charaters[randomChar]=600;
 		GameGlobal.Instance.gameProgress.SetData();
 		ViewPresenterManageScreens _manageScreens=ViewPresenterManageScreens.instance;
-		_manageScreens.ShowScreen(2,false);
+		_manageScreens.ShowScreen(ScreenMainType.SELECT_CHARACTER,false);
 		_manageScreens.opaqueFinished+= (object _sender, System.EventArgs _args)=>{
 			Debug.Log("opaqueFinished");
 			PJGUIManager.instance.ForceCenter(randomChar+1 , 0.1f,false);

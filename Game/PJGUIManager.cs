@@ -81,7 +81,7 @@ public class PJGUIManager : MonoBehaviour {
 
     public void BackButton () {
         ViewPresenterManageScreens mViewPresenter = ViewPresenterManageScreens.instance;
-        mViewPresenter.ShowScreen(0,true);
+        mViewPresenter.ShowScreen(ScreenMainType.MAIN_MENU,true);
     }
     
     /// <summary>

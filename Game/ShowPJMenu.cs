@@ -9,7 +9,7 @@ public class ShowPJMenu : MonoBehaviour {
 		EndGameStatistics.instance.Buttons("ShowPJs");
 		
 		ViewPresenterManageScreens mViewPresenterManageScreens = ViewPresenterManageScreens.instance;
-		mViewPresenterManageScreens.ShowScreen( 2 , false );
+		mViewPresenterManageScreens.ShowScreen( ScreenMainType.SELECT_CHARACTER , false );
 	}
 	
 	
